@@ -1,0 +1,7 @@
+/*
+ * Declares ShowBackupInfoHandler, which receives one U20 instance.
+ */
+namespace Common.Data
+{
+	public delegate void ShowBackupInfoHandler(U20 u20);
+}

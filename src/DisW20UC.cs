@@ -1,0 +1,114 @@
+/*
+ * Shows detector signals in a WaveScanBox, with toolbar boxes for the x and y ranges and a
+ * sensitivity value. Pressing Enter or double-clicking a range box applies all four ranges at once
+ * as a new entry on the display chain. Editing the sensitivity recomputes every signal's absorbs
+ * on a background worker, which reads the shared Sensor property, and repaints when it finishes.
+ */
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+using C = U2000.gbl;
+
+namespace Common
+{
+    public partial class DisW20UC : UserControl
+    {
+        BackgroundWorker bgw = new BackgroundWorker( );
+        public DisW20UC()
+        {
+            InitializeComponent();
+            lbWaveFrom.Text = Txts.Display.WaveFrom; lbWaveTo.Text = Txts.Display.WaveTo;
+            lbSignalFrom.Text = Txts.Display.SignalFrom; lbSignalTo.Text = Txts.Display.SignalTo;
+            lbSensor.Text = Txts.Display.Sensor;
+            // The boxes start from the display chain's current range.
+            var temp = picbox.dis.disChain.Current;
+            tbxF.Text = temp.xFrom.ToString(); tbxT.Text = temp.xTo.ToString();
+            tbyF.Text = temp.yFrom.ToString(); tbyT.Text = temp.yTo.ToString();
+            Sensor = 20; tbSensor.Text = Sensor.ToString();
+            bgw.DoWork += bgw_DoWork;
+            bgw.RunWorkerCompleted += bgw_RunWorkerCompleted;
+        }
+
+        public void SetSignal( Data.W20 w20, string unit )
+        {
+            // A given signal's own unit wins over the parameter; with no signal and an empty unit
+            // the label shows "[mAu]".
+            if( w20 != null ) unit = w20.detector_unit;
+            if( string.IsNullOrEmpty( unit) ) unit = "mAu";
+            picbox.dis.unitY = "[" + unit + "]";
+            lbSignalFrom.Text = Txts.Display.From + "[" + unit + "]";
+            lbSignalTo.Text = Txts.Display.To + "[" + unit + "]";
+        }
+        public void AppendW20( params Data.W20[] w20s )
+        {
+            this.picbox.dis.AppendW20( w20s );
+        }
+        public void DeleteW20( Data.W20 w20 )
+        {
+            this.picbox.dis.DeleteW20( w20 );
+        }
+        public Data.W20[] AllW20s {
+            get {
+                Data.W20[] w20s = new Data.W20[picbox.dis.Count];
+                for( int i = 0; i < w20s.Length; i++ ) w20s[i] = picbox.dis.RetItem( i ) as Data.W20;
+                return w20s;
+            }
+        }
+        
+        #region 
+        void tbx_KeyDown( object sender, KeyEventArgs e )
+        {
+            if( e.KeyCode == Keys.Return ) tb_DoubleClick( null, null );
+        }
+        /// <summary>
+        /// All four boxes must parse, or a message is shown and the chart keeps its range; the new
+        /// range is appended to the chain rather than edited in place.
+        /// </summary>
+        void tb_DoubleClick( object sender, EventArgs e )
+        {
+            Display.DisLg temp = new Display.DisLg( true );
+            try {
+                temp.xFrom = float.Parse( tbxF.Text.Trim() );
+                temp.xTo = float.Parse( tbxT.Text.Trim() );
+                temp.yFrom = float.Parse( tbyF.Text.Trim() );
+                temp.yTo = float.Parse( tbyT.Text.Trim() );
+                picbox.dis.disChain.Append( temp );
+                picbox.Invalidate();
+            }
+            catch ( Exception ex ) {
+                C.MsgE( Txts.ReportEdit.DisLogic, ex.Message );
+            }
+        }
+        public int Sensor { get; private set; }
+        void tbSensor_TextChanged( object sender, EventArgs e )
+        {
+            int value = 10;
+            // Non-numeric text is ignored and Sensor keeps its value; numbers below 2 are raised
+            // to 2, so "0" gives 2.
+            if( !int.TryParse( tbSensor.Text.Trim(), out value ) ) return;
+            Sensor = Math.Max( 2, value );
+            // While a run is busy no new one starts; the loop reads Sensor per signal, so only
+            // signals not yet processed see the change.
+            if( bgw.IsBusy ) return;
+            bgw.RunWorkerAsync( );
+        }
+        
+
+        void bgw_DoWork( object sender, DoWorkEventArgs e )
+        {
+            for( int i = 0; i < picbox.dis.Count; i++ ) {
+                Data.W20 w20 = picbox.dis.RetItem( i ) as Data.W20;
+                w20.CreateAbsorbs( Sensor );
+            }
+        }
+        /// <summary>
+        /// Raised on the thread that started the worker, so the repaint runs there.
+        /// </summary>
+        void bgw_RunWorkerCompleted( object sender, RunWorkerCompletedEventArgs e )
+        {
+            picbox.Invalidate( );
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,9 @@
+/*
+ * Declares SelectionChanged, which passes the newly selected object.
+ */
+using U2000;
+
+namespace Common.Display
+{
+	public delegate void SelectionChanged(object current);
+}
