@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Common.Data;
 using Common.Display;
-using Txts;
+using static Common.Txts;
 using U2000;
 
 namespace Common {

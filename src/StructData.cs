@@ -5,8 +5,6 @@
 using Common.Data;
 using Common.Display;
 using U2000;
-using U2000.BTSH.V950.DevI;
-using Common.FileMethod;
 
 namespace Common
 {

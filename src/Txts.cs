@@ -53,7 +53,7 @@ namespace Common
             // The parts are joined by plain concatenation, and StartupPath has no trailing
             // backslash, so dir must supply the separators. For example, the field AboutNewOn maps
             // to StartupPath + dir + "AboutNewOn.TXT".
-            string path = Application.StartupPath + U2000.txts.dir;
+            string path = Application.StartupPath + global::U2000.txts.dir;
             // txtAbout does not derive from _txts, so its public instance fields are handled here
             // instead, with one file per field.
             type = typeof(txtAbout);

@@ -2,8 +2,6 @@
  * Makes the base analyse create Peak objects through NewPeak, adding checks for whether a peak
  * lies in the shown x range and whether it contains a point.
  */
-using U2000.methods;
-using U2000.scans;
 
 namespace Common.Data
 {

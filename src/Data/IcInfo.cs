@@ -12,7 +12,6 @@ using Common.MethodUC;
 using U2000;
 using Common.Display;
 using Common.ICtrls;
-using U2000.BTSH.V950.DevI;
 
 namespace Common.Data
 {

@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Drawing.Printing;
 using Common.MethodUC;
 using Common.Display;
 using Common.ICtrls;
@@ -316,7 +317,7 @@ namespace Common.Data
             curY += (sz.Height);
             return true;
         }
-        public static bool FuncGraph(Graphics g, GraphOpt opt, SizeF size, Rectangle margin, ref float curY, Compounds cmpds, calibrate.Cmpd cmpd)
+        public static bool FuncGraph(Graphics g, GraphOpt opt, SizeF size, Rectangle margin, ref float curY, Compounds cmpds, U2000.calibrate.Cmpd cmpd)
         {
             float w = size.Width > 0 ? margin.Width * (size.Width / 100) : Math.Abs(size.Width),
                     h = size.Height > 0 ? margin.Height * (size.Height / 100) : Math.Abs(size.Height);

@@ -16,11 +16,9 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using Common.Display;
-using Common.DataGrid;
 using Common.ICtrls;
 using Common.UserMgr;
 using Common.MethodUC;
-using Common.PrnPager;
 using U2000.data;
 using U2000.analysis;
 using U2000.calibrate;
@@ -952,7 +950,7 @@ namespace Common.Data
                         switch (item_no)
                         {
                             case 9:
-                                t1 = Txts.Calculate.Criterion + " (" + Calculate.CriteriaValue(calcu.Criteria) + ")";
+                                t1 = Txts.Calculate.Criterion + " (" + MethodUC.Calculate.CriteriaValue(calcu.Criteria) + ")";
                                 t2 = Txts.ItgResult.Width + ": ";
                                 // The width text uses Width1 with the tangent label when
                                 // WidthStyle is non-zero, and Width0 with the general label

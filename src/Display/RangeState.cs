@@ -1,7 +1,6 @@
 using U2000;
 using Common.Data;
 using Common.Display;
-using U2000.BTSH.V950.DevI;
 
 namespace Common.Display
 {

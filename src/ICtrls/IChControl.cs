@@ -3,8 +3,6 @@
  * push acquired values and full-scan points to subscribers.
  */
 using U2000;
-using U2000.tools;
-using U2000.BTSH.V950.DevI;
 
 namespace Common.ICtrls
 {

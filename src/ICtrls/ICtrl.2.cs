@@ -6,7 +6,6 @@
  * values, status text and log entries.
  */
 using System.Windows.Forms;
-using U2000.BTSH.V950.DevI;
 using System.Collections.Generic;
 
 namespace Common.ICtrls

@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using System.IO;
 using U2000.calibrate;
 using U2000.analysis;
-using U2000.method;
 using Common.UserMgr;
 
 namespace Common.MethodUC

@@ -21,10 +21,10 @@ using U2000.calibrate;
 namespace Common.MethodUC
 {
     using Pv = Calculate;
-    using Txt = Txts.Calculate;
 
     public class CalculateUC : mPartUC
     {
+        static txtCalculate Txt { get { return Txts.Calculate; } }
         /// <summary>
         /// The four custom-column labels in slot order; `lbCusText` uses a label's index here to
         /// build its default caption, and `lbCusRead` uses it to pick the matching entry of

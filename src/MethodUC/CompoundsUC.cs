@@ -920,7 +920,7 @@ namespace Common.MethodUC
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle13 = new System.Windows.Forms.DataGridViewCellStyle();
             this.tcCompound = new System.Windows.Forms.TabControl();
             this.tpStandChrom = new System.Windows.Forms.TabPage();
-            this.display = new Common.MethodUC.DisU20UC();
+            this.display = new Common.DisU20UC();
             this.panel6 = new System.Windows.Forms.Panel();
             this.gbCalibrate = new System.Windows.Forms.GroupBox();
             this.lbLeftN = new System.Windows.Forms.Label();
@@ -932,7 +932,7 @@ namespace Common.MethodUC
             this.btnChooseAll = new System.Windows.Forms.Button();
             this.btnInsertCmpd = new System.Windows.Forms.Button();
             this.tpCalibFunc = new System.Windows.Forms.TabPage();
-            this.pbFunc = new Common.MethodUC.FuncBox();
+            this.pbFunc = new Common.FuncBox();
             this.panel4 = new System.Windows.Forms.Panel();
             this.gvCalibLevels = new System.Windows.Forms.DataGridView();
             this.cclResponse = new System.Windows.Forms.DataGridViewTextBoxColumn();

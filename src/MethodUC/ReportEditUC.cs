@@ -9,7 +9,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using U2000.method;
 
 namespace Common.MethodUC
 {

@@ -60,7 +60,7 @@ namespace Common.UserMgr
         public static string MakeKey(string name, string keytxt)
         {  string txt = us + ":" + name + keytxt;
            byte[] bys = U2000.gbl.Bytes(txt);
-           return en_try.md5.Encrypt(bys, true);
+           return U2000.en_try.md5.Encrypt(bys, true);
         }
 
         public void MakeKet(string keytxt)
