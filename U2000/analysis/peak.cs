@@ -35,6 +35,11 @@ namespace U2000.analysis
         public float SN = float.NaN;
         /// <summary>Tailing factor at 5% of the height.</summary>
         public float TailF = float.NaN;
+        /// <summary>
+        /// Column results that the record's Calculate fills from its Calcu settings: capacity
+        /// factor, theoretical plates, plate height and resolution from the peak before.
+        /// </summary>
+        public float Capacity = float.NaN, Plates = float.NaN, HETP = float.NaN, Resolution = float.NaN;
         public Cmpd cmpd;
         /// <summary>Position of the peak in the result list, -1 when not listed.</summary>
         public int rindex = -1;
