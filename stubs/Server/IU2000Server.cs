@@ -39,9 +39,17 @@ namespace Server
 
     public class Backup
     {
+        /// <summary>
+        /// The binding of both ends: files stream through, so messages may be large and slow.
+        /// </summary>
         public static BasicHttpBinding NewBinding(bool server)
         {
-            throw new NotImplementedException();
+            BasicHttpBinding binding = new BasicHttpBinding();
+            binding.TransferMode = TransferMode.Streamed;
+            binding.MaxReceivedMessageSize = int.MaxValue;
+            binding.MaxBufferSize = 65536;
+            binding.SendTimeout = binding.ReceiveTimeout = TimeSpan.FromMinutes(server ? 10 : 2);
+            return binding;
         }
     }
 }
