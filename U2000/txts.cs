@@ -83,7 +83,7 @@ namespace U2000
         /// </summary>
         public void SaveFile()
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+            Directory.CreateDirectory(Application.StartupPath + txts.dir);
             List<string> lines = new List<string>();
             foreach (FieldInfo fi in Texts)
                 lines.Add(fi.Name + "=" + ((string)fi.GetValue(this) ?? "").Replace("\n", "\\n"));

@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Windows.Forms;
+using Common;
+using Common.Data;
+using Xunit;
+
+namespace Tests
+{
+    public class LibraryTests
+    {
+        [Fact]
+        public void AnAuditEntryReadsBackGoodAndAChangedByteMakesItBad()
+        {
+            Gbl.WriteLog(LogItemStyle.InsConfig1, "operate", "before", "after");
+            string[] files = Directory.GetFiles(Path.Combine(Application.StartupPath, "Audit"), "*", SearchOption.AllDirectories);
+            string file = files[0];
+            foreach (string f in files) if (File.GetLastWriteTime(f) > File.GetLastWriteTime(file)) file = f;
+
+            LogItem item = LogItem.Read(file);
+            Assert.True(item.good);
+            Assert.Equal(LogItemStyle.InsConfig1, item.style);
+            Assert.Equal("before", item.note1);
+
+            byte[] bytes = File.ReadAllBytes(file);
+            int at = Array.IndexOf(bytes, (byte)'b');
+            bytes[at] = (byte)'B';
+            File.WriteAllBytes(file, bytes);
+            item = LogItem.Read(file);
+            Assert.Equal("Before", item.note1);
+            Assert.False(item.good);
+        }
+
+        [Fact]
+        public void TheInstallationCheckReportsAModifiedFile()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "md5-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "a.dll"), "aaaa");
+            File.WriteAllText(Path.Combine(dir, "b.dll"), "bbbb");
+            BackgroundWorker bgw = new BackgroundWorker();
+            bgw.WorkerReportsProgress = true;
+            Md5 made = new Md5();
+            made.Create(dir, null, bgw);
+            string list = Path.Combine(dir, "list.md5");
+            Assert.True(U2000.gbl.Save(made.Save, list));
+            Md5 check = new Md5();
+            Assert.True(U2000.gbl.Load(check.Load, list));
+            Assert.Equal(2, check.items.Count);
+
+            File.WriteAllText(Path.Combine(dir, "b.dll"), "bbbB");
+            MdItem a = Md5.NewItem(new FileInfo(Path.Combine(dir, "a.dll")));
+            MdItem b = Md5.NewItem(new FileInfo(Path.Combine(dir, "b.dll")));
+            a.Check(check);
+            b.Check(check);
+            Assert.True(a.good);
+            Assert.Equal(Txts.Help.Passed, a.status);
+            Assert.False(b.good);
+            Assert.Equal(Txts.Help.Modified, b.status);
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void InterfaceTextsSavedThenLoadedComeBack()
+        {
+            string saved = Txts.Common.Open, about = Txts.About.AboutNewOn;
+            Txts.TxtsFile(false);
+            try
+            {
+                Txts.Common.Open = "changed";
+                Txts.About.AboutNewOn = "changed";
+                Txts.TxtsFile(true);
+                Assert.Equal(saved, Txts.Common.Open);
+                Assert.Equal(about, Txts.About.AboutNewOn);
+            }
+            finally { Directory.Delete(Application.StartupPath + U2000.txts.dir, true); }
+        }
+    }
+}
