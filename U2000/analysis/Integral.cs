@@ -44,6 +44,14 @@ namespace U2000.analysis
         public bool Lock, Hold, Tail;
     }
 
+    /// <summary>
+    /// Manual commands over time1..time2: add a positive or negative peak on the chord, delete
+    /// the peaks, split a peak at time1, move the peak limit nearest time1 to time2, merge the
+    /// peaks into a single one, hold the baseline level of time1, skim the peaks on the head of
+    /// the next or the tail of the one before, level the baseline forward from each start or
+    /// back from each end, group the peaks, measure noise or drift, integrate time1..time2 by
+    /// hand, move the nearest limit to time1 (Area_Adjust); the labels belong to the display.
+    /// </summary>
     public enum ManualStyle
     {
         AddPosi, AddNeg, Delete, Split, MoveV, SinglePeak, HoldBase, TgntHead, TgntTail,
