@@ -1,12 +1,16 @@
 /*
- * The page-printing dialog.
+ * The page-printing dialog that Gbl keeps ready (Gbl.dlgPagePrint).
  */
-using System;
 using System.Windows.Forms;
 
 namespace Common
 {
     public class PagePrintFm : Form
     {
+        public PagePrintFm()
+        {
+            Text = Txts.ViewPrint.Print;
+            StartPosition = FormStartPosition.CenterParent;
+        }
     }
 }

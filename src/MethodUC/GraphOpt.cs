@@ -1,7 +1,8 @@
 /*
  * The graph part of a method: colours, font, grid, baseline and peak labels, the colours of
  * records shown together, their offset and whether only the current record draws its auxiliary
- * curves. Identical, From, Changes, Read and Write take the fields in one order.
+ * curves. Identical, From, Changes, Read and Write take the fields in one order; fonts compare
+ * by name, size in points and style, colours by their ARGB value.
  */
 using System;
 using System.Collections.Generic;
@@ -51,7 +52,16 @@ namespace Common.MethodUC
             change(Txts.GraphOpt.PkHeight, PkHeight, o.PkHeight, BoolValue);
             change(Txts.GraphOpt.PkRetainT, PkRetainT, o.PkRetainT, BoolValue);
             change(Txts.GraphOpt.PkNo, PkNo, o.PkNo, BoolValue);
+            change(Txts.GraphOpt.ChromColor + " []", ColorsStr(Colors), ColorsStr(o.Colors));
+            change(Txts.GraphOpt.OffsetX, Offset.X, o.Offset.X);
+            change(Txts.GraphOpt.OffsetY, Offset.Y, o.Offset.Y);
+            change(Txts.Display.Auxilary + ", " + Txts.OffMain.CurChrom, AuxiCurrent, o.AuxiCurrent, BoolValue);
             return l;
+        }
+
+        static string ColorsStr(Color[] colors)
+        {
+            return string.Join(", ", Array.ConvertAll(colors, ColorStr));
         }
 
         public override bool Identical(mPart part)
@@ -62,7 +72,7 @@ namespace Common.MethodUC
             for (int i = 0; i < Colors.Length; i++)
                 if (Colors[i].ToArgb() != o.Colors[i].ToArgb()) return false;
             return BackColor.ToArgb() == o.BackColor.ToArgb() && ForeColor.ToArgb() == o.ForeColor.ToArgb()
-                && Font.Equals(o.Font) && Grid == o.Grid && BlShow == o.BlShow && BlStyle == o.BlStyle
+                && SameFont(Font, o.Font) && Grid == o.Grid && BlShow == o.BlShow && BlStyle == o.BlStyle
                 && BlMark == o.BlMark && PkGroup == o.PkGroup && PkName == o.PkName && PkArea == o.PkArea
                 && PkHeight == o.PkHeight && PkRetainT == o.PkRetainT && PkNo == o.PkNo
                 && Offset == o.Offset && AuxiCurrent == o.AuxiCurrent;
@@ -98,7 +108,7 @@ namespace Common.MethodUC
                 case 0:
                     BackColor = Color.FromArgb(br.ReadInt32());
                     ForeColor = Color.FromArgb(br.ReadInt32());
-                    Font = new Font(br.ReadString(), br.ReadSingle(), (FontStyle)br.ReadInt32());
+                    Font = ReadFont(br);
                     Grid = br.ReadBoolean();
                     BlShow = br.ReadBoolean();
                     BlStyle = (DashStyle)br.ReadInt32();
@@ -123,9 +133,7 @@ namespace Common.MethodUC
             bw.Write(0);    //ver
             bw.Write(BackColor.ToArgb());
             bw.Write(ForeColor.ToArgb());
-            bw.Write(Font.Name);
-            bw.Write(Font.Size);
-            bw.Write((int)Font.Style);
+            WriteFont(bw, Font);
             bw.Write(Grid);
             bw.Write(BlShow);
             bw.Write((int)BlStyle);

@@ -16,7 +16,7 @@ namespace Common.MethodUC
         public Integral Integral = new Integral();
         public List<ManuName> ManuNames = new List<ManuName>();
         /// <summary>Result columns in display order, with visibility and format.</summary>
-        public List<gvColumnItem> Result = new List<gvColumnItem>();
+        public List<gvColumnItem> Result = ItgResultUC.DefaultResult();
 
         public override List<AuditItem> Changes(mPart part)
         {
@@ -31,11 +31,22 @@ namespace Common.MethodUC
             change(Txts.ItgResult.AutoWidth, a.AutoWidthT, b.AutoWidthT);
             change(Txts.ItgResult.Drift, a.Drift, b.Drift);
             change(Txts.ItgResult.Negtive, a.Negtive, b.Negtive);
+            change(Txts.Compounds.Sample + Txts.Compounds.Amount, a.SampleAmount, b.SampleAmount);
             change(Txts.Common.BkgndFile, a.DeductBkgnd, b.DeductBkgnd, BoolValue);
             change(Txts.ItgResult.TimeProg, ProgStr(a.pps), ProgStr(b.pps));
             change(Txts.ItgResult.ItgManual, ManuStr(a.mcs), ManuStr(b.mcs));
             change(Txts.ItgResult.ManuName, NameStr(ManuNames), NameStr(o.ManuNames));
+            change(Txts.ItgResult.Result + ", " + Txts.Common.ColumnSet, ClmStr(Result), ClmStr(o.Result));
             return l;
+        }
+
+        /// <summary>The visible result columns in order, each with its format.</summary>
+        static string ClmStr(List<gvColumnItem> cis)
+        {
+            string s = "";
+            foreach (gvColumnItem ci in cis)
+                if (ci.visible) s += "(" + ci.clm_name + (string.IsNullOrEmpty(ci.format) ? "" : ": " + ci.format) + ")";
+            return s;
         }
 
         static string ProgStr(List<ProgPara> pps)

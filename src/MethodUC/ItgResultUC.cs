@@ -1,8 +1,13 @@
 /*
  * Result helpers of the integration page that the report uses: the name of a manual command
- * style and the value of a result column for a peak or a peak group.
+ * style, the value of a result column for a peak or a peak group, and the default layout of the
+ * result columns. A result column is known by its name:
+ *   clmCmpdName (name), clmRetainTime, clmWidth, clmHalfW, clmArea, clmAreaPer, clmHeight,
+ *   clmHeightPer, clmAmount, clmAmountPer, clmS_N, clmTailF, clmCapacity, clmPlates, clmHETP,
+ *   clmResolution, clmCustom1..clmCustom4.
  */
 using System;
+using System.Collections.Generic;
 using U2000.analysis;
 using Common.Data;
 
@@ -10,19 +15,121 @@ namespace Common.MethodUC
 {
     public class ItgResultUC
     {
+        /// <summary>The text of a manual command style, as the result tables show it.</summary>
         public static string ManuStyleStr(ManualStyle style)
         {
-            throw new NotImplementedException();
+            txtItgResult t = Txts.ItgResult;
+            switch (style)
+            {
+                case ManualStyle.AddPosi: return t.msAddPosi;
+                case ManualStyle.AddNeg: return t.msAddNeg;
+                case ManualStyle.Delete: return t.msDelete;
+                case ManualStyle.Split: return t.msSplit;
+                case ManualStyle.MoveV: return t.msMoveV;
+                case ManualStyle.SinglePeak: return t.msSinglePeak;
+                case ManualStyle.HoldBase: return t.msHoldBase;
+                case ManualStyle.TgntHead: return t.msTgntHead;
+                case ManualStyle.TgntTail: return t.msTgntTail;
+                case ManualStyle.ForwH: return t.msForwH;
+                case ManualStyle.BackH: return t.msBackH;
+                case ManualStyle.Group: return t.msGroup;
+                case ManualStyle.man_noise: return t.msNoise;
+                case ManualStyle.man_drift: return t.msDrift;
+                case ManualStyle.Integral: return t.ItgManual;
+                case ManualStyle.Area_Adjust: return t.Area;
+                case ManualStyle.AddText: return t.htNewText;
+                case ManualStyle.NewArrow: return t.htNewArrow;
+                case ManualStyle.EraseText: return t.htClearLabel;
+            }
+            return style.ToString();
         }
 
+        /// <summary>
+        /// The value of result column clm for a peak: a string for the name, a float (NaN when
+        /// not known) for the others, null for a column that is not a result column. gv (shown in
+        /// a grid rather than printed) and header give the same values.
+        /// </summary>
         public static object pk_result(Peak peak, bool gv, string clm, string header)
         {
-            throw new NotImplementedException();
+            switch (clm)
+            {
+                case "clmCmpdName": return peak.name ?? "";
+                case "clmRetainTime": return peak.pkv.X;
+                case "clmWidth": return peak.Width;
+                case "clmHalfW": return peak.HalfWidth;
+                case "clmArea": return peak.area;
+                case "clmAreaPer": return peak.areaPer;
+                case "clmHeight": return peak.height;
+                case "clmHeightPer": return peak.heightPer;
+                case "clmAmount": return peak.amount;
+                case "clmAmountPer": return peak.amountPer;
+                case "clmS_N": return peak.SN;
+                case "clmTailF": return peak.TailF;
+                case "clmCapacity": return peak.Capacity;
+                case "clmPlates": return peak.Plates;
+                case "clmHETP": return peak.HETP;
+                case "clmResolution": return peak.Resolution;
+                case "clmCustom1": case "clmCustom2": case "clmCustom3": case "clmCustom4":
+                    return peak.customs[clm[clm.Length - 1] - '1'].value;
+            }
+            return null;
         }
 
+        /// <summary>
+        /// The value of result column clm for a group row: the group's name, or the sum of
+        /// height, area or amount (or their percentages) over those of peaks that belong to the
+        /// group (listed in group.peaks, or named after it in GroupName). NaN values are skipped;
+        /// the sum is NaN when no member has a value. Null for any other column.
+        /// </summary>
         public static object gp_result(Group group, bool gv, string clm, peak[] peaks)
         {
-            throw new NotImplementedException();
+            if (clm == "clmCmpdName") return group.name ?? "";
+            Func<peak, float> value;
+            switch (clm)
+            {
+                case "clmHeight": value = p => p.height; break;
+                case "clmHeightPer": value = p => p.heightPer; break;
+                case "clmArea": value = p => p.area; break;
+                case "clmAreaPer": value = p => p.areaPer; break;
+                case "clmAmount": value = p => p.amount; break;
+                case "clmAmountPer": value = p => p.amountPer; break;
+                default: return null;
+            }
+            float sum = float.NaN;
+            foreach (peak p in peaks)
+            {
+                if (!group.peaks.Contains(p) && (string.IsNullOrEmpty(group.name) || p.GroupName != group.name)) continue;
+                float v = value(p);
+                if (float.IsNaN(v)) continue;
+                sum = float.IsNaN(sum) ? v : sum + v;
+            }
+            return sum;
+        }
+
+        /// <summary>
+        /// The result columns of a new method, in display order: name, retention time, area,
+        /// area %, height and amount shown, the others hidden until chosen in the column settings.
+        /// </summary>
+        public static List<gvColumnItem> DefaultResult()
+        {
+            string[,] clms = {
+                { "clmCmpdName", "1", "" }, { "clmRetainTime", "1", "0.000" }, { "clmArea", "1", "0.000" },
+                { "clmAreaPer", "1", "0.00" }, { "clmHeight", "1", "0.000" }, { "clmHeightPer", "0", "0.00" },
+                { "clmAmount", "1", "0.000" }, { "clmAmountPer", "0", "0.00" }, { "clmWidth", "0", "0.000" },
+                { "clmHalfW", "0", "0.000" }, { "clmS_N", "0", "0.0" }, { "clmTailF", "0", "0.000" },
+                { "clmCapacity", "0", "0.000" }, { "clmPlates", "0", "0" }, { "clmHETP", "0", "0.0000" },
+                { "clmResolution", "0", "0.000" }, { "clmCustom1", "0", "0.000" }, { "clmCustom2", "0", "0.000" },
+                { "clmCustom3", "0", "0.000" }, { "clmCustom4", "0", "0.000" } };
+            List<gvColumnItem> l = new List<gvColumnItem>();
+            for (int i = 0; i < clms.GetLength(0); i++)
+            {
+                gvColumnItem ci = new gvColumnItem();
+                ci.clm_name = clms[i, 0];
+                ci.visible = clms[i, 1] == "1";
+                ci.format = clms[i, 2];
+                l.Add(ci);
+            }
+            return l;
         }
     }
 }

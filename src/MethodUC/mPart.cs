@@ -119,9 +119,33 @@ namespace Common.MethodUC
             return font == null ? "" : font.Name + ", " + font.SizeInPoints + ", " + font.Style;
         }
 
+        /// <summary>
+        /// A colour as "#RRGGBB" ("#AARRGGBB" when not opaque), so a named colour and the same
+        /// colour read back from its ARGB value give the same text.
+        /// </summary>
         protected static string ColorStr(Color color)
         {
-            return color.IsNamedColor ? color.Name : "#" + color.ToArgb().ToString("X8");
+            int argb = color.ToArgb();
+            return (argb >> 24 & 0xff) == 0xff ? "#" + (argb & 0xffffff).ToString("X6") : "#" + argb.ToString("X8");
+        }
+
+        /// <summary>Fonts are the same when FontStr shows them alike.</summary>
+        internal static bool SameFont(Font a, Font b)
+        {
+            return FontStr(a) == FontStr(b);
+        }
+
+        /// <summary>A font as its name, size in points and style; ReadFont takes it back.</summary>
+        internal static void WriteFont(BinaryWriter bw, Font font)
+        {
+            bw.Write(font.Name);
+            bw.Write(font.SizeInPoints);
+            bw.Write((int)font.Style);
+        }
+
+        internal static Font ReadFont(BinaryReader br)
+        {
+            return new Font(br.ReadString(), br.ReadSingle(), (FontStyle)br.ReadInt32(), GraphicsUnit.Point);
         }
     }
 }

@@ -47,9 +47,21 @@ namespace Common.MethodUC
             return part != null;
         }
 
+        /// <summary>
+        /// Input that cannot be read (Refresh(false) throws) is reported and nothing is adopted.
+        /// </summary>
         private void btnAdopt_Click(object sender, EventArgs e)
         {
-            if (!Refresh(false) || ptFmMtd == null) return;
+            try
+            {
+                if (!Refresh(false)) return;
+            }
+            catch (Exception ex)
+            {
+                U2000.gbl.MsgE(Txts.Common.CheckInput, ex.Message);
+                return;
+            }
+            if (ptFmMtd == null) return;
             if (ptFmMtd.Identical(part)) return;
             ptFmMtd.From(part);
             ptFmMtd.AdoptChanged = true;

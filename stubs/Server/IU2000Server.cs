@@ -34,14 +34,32 @@ namespace Server
         [MessageHeader] public string Name;
         [MessageHeader] public string RetResult;
         [MessageHeader] public string RetMessage;
-        [MessageBodyMember] public Stream stream;
+        /// <summary>
+        /// The file's bytes; empty (not null) in a request, because a streamed body cannot be
+        /// null.
+        /// </summary>
+        [MessageBodyMember] public Stream stream = Stream.Null;
     }
 
     public class Backup
     {
+        /// <summary>
+        /// The binding both ends use (server true on the hosting side): streamed transfer, so a
+        /// record of any size passes without being buffered whole, messages up to the largest
+        /// size, and long send/receive timeouts for slow links. The hosting side also waits long
+        /// for a client's next request.
+        /// </summary>
         public static BasicHttpBinding NewBinding(bool server)
         {
-            throw new NotImplementedException();
+            BasicHttpBinding binding = new BasicHttpBinding();
+            binding.TransferMode = TransferMode.Streamed;
+            binding.MaxReceivedMessageSize = long.MaxValue;
+            binding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
+            binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
+            binding.OpenTimeout = binding.CloseTimeout = TimeSpan.FromMinutes(1);
+            binding.SendTimeout = TimeSpan.FromMinutes(10);
+            binding.ReceiveTimeout = server ? TimeSpan.FromMinutes(30) : TimeSpan.FromMinutes(10);
+            return binding;
         }
     }
 }
