@@ -44,21 +44,15 @@ namespace Server
     public class Backup
     {
         /// <summary>
-        /// The binding both ends use (server true on the hosting side): streamed transfer, so a
-        /// record of any size passes without being buffered whole, messages up to the largest
-        /// size, and long send/receive timeouts for slow links. The hosting side also waits long
-        /// for a client's next request.
+        /// The binding of both ends: files stream through, so messages may be large and slow.
         /// </summary>
         public static BasicHttpBinding NewBinding(bool server)
         {
             BasicHttpBinding binding = new BasicHttpBinding();
             binding.TransferMode = TransferMode.Streamed;
-            binding.MaxReceivedMessageSize = long.MaxValue;
-            binding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
-            binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
-            binding.OpenTimeout = binding.CloseTimeout = TimeSpan.FromMinutes(1);
-            binding.SendTimeout = TimeSpan.FromMinutes(10);
-            binding.ReceiveTimeout = server ? TimeSpan.FromMinutes(30) : TimeSpan.FromMinutes(10);
+            binding.MaxReceivedMessageSize = int.MaxValue;
+            binding.MaxBufferSize = 65536;
+            binding.SendTimeout = binding.ReceiveTimeout = TimeSpan.FromMinutes(server ? 10 : 2);
             return binding;
         }
     }
