@@ -34,7 +34,11 @@ namespace Server
         [MessageHeader] public string Name;
         [MessageHeader] public string RetResult;
         [MessageHeader] public string RetMessage;
-        [MessageBodyMember] public Stream stream;
+        /// <summary>
+        /// The file's bytes; empty (not null) in a request, because a streamed body cannot be
+        /// null.
+        /// </summary>
+        [MessageBodyMember] public Stream stream = Stream.Null;
     }
 
     public class Backup
