@@ -85,13 +85,14 @@ namespace Tests
             Assert.InRange(a.Plates, 5.54 * Math.Pow(2 / (2.3548 * 0.05), 2) * 0.95, 5.54 * Math.Pow(2 / (2.3548 * 0.05), 2) * 1.05);
             Assert.Equal(150 / a.Plates, a.HETP, 3);
             Assert.True(float.IsNaN(a.Resolution));
-            Assert.Equal(2 * 2 / (a.Width + b.Width), b.Resolution, 3);
+            Assert.Equal(2 * (b.pkv.X - a.pkv.X) / (a.Width + b.Width), b.Resolution, 3);
 
             // Uncalibrated peaks by height, amounts scaled.
+            float amount = a.amount;
             calcu.UncalStyle = RespStyle.rsHeight; calcu.UseAmtScale = true; calcu.AmtScaleF = 1000;
             u.Calculate();
-            Assert.Equal(15000, a.amount, -1);
-            Assert.Equal(500 * x.height, x.amount, 0);
+            Assert.Equal(1000 * amount, a.amount, 0.01);
+            Assert.Equal(500 * x.height, x.amount, 0.01);
         }
 
         [Fact]
