@@ -50,7 +50,11 @@ namespace Tests
             Cmpds cmpds = new Cmpds();
             cmpds.List.Add(new Cmpd { name = "A", PeakRT = 2, timeWidth = 0.1f });
             cmpds.List.Add(new Cmpd { name = "B", PeakRT = 4, timeWidth = 0.1f });
-            Calcu calcu = new Calcu { UncalFactor = 0.5f, UnretainT = 0.5f, ColumnL = 150 };
+            Calcu calcu = new Calcu
+            {
+                UncalFactor = 0.5f, UnretainT = 0.5f, ColumnL = 150, WidthStyle = WidthStyle.General, Width0 = 50,
+                EfficiencyStyle = EfficiencyStyle.Formula1, ResolutionStyle = ResolutionStyle.Formula1
+            };
             calcu.CusCalcus[0].formula = "Amt*2";
             // Two standard levels: amounts 10 and 5, then twice as much at twice the height.
             foreach (float f in new float[] { 1, 2 })
@@ -80,17 +84,21 @@ namespace Tests
             Assert.Equal(100 * a.area / (a.area + b.area + x.area), a.areaPer, 2);
             Assert.Equal(2 * a.amount, a.customs[0].value, 3);
             Assert.Equal(new[] { 1, 2, 3 }, new[] { a.rindex, b.rindex, x.rindex });
-            // Column performance of a Gaussian peak: W½ = 2.3548 σ.
+            // Column performance of a Gaussian peak (σ 0.05 min): W½ = 2.3548 σ, N = (tR/σ)² = 1600.
             Assert.Equal(3, a.Capacity, 1);
-            Assert.InRange(a.Plates, 5.54 * Math.Pow(2 / (2.3548 * 0.05), 2) * 0.95, 5.54 * Math.Pow(2 / (2.3548 * 0.05), 2) * 1.05);
+            Assert.InRange(a.Plates, 1520, 1680);
             Assert.Equal(150 / a.Plates, a.HETP, 3);
             Assert.True(float.IsNaN(a.Resolution));
+            Assert.Equal(a.HalfWidth, a.Width, 4);
             Assert.Equal(2 * (b.pkv.X - a.pkv.X) / (a.Width + b.Width), b.Resolution, 3);
 
-            // Uncalibrated peaks by height, amounts scaled.
+            // The other formulas (area in signal by seconds), uncalibrated peaks by height, amounts scaled.
             float amount = a.amount;
+            calcu.EfficiencyStyle = EfficiencyStyle.Formula3; calcu.ResolutionStyle = ResolutionStyle.Formula2;
             calcu.UncalStyle = RespStyle.rsHeight; calcu.UseAmtScale = true; calcu.AmtScaleF = 1000;
             u.Calculate();
+            Assert.InRange(a.Plates, 1520, 1680);
+            Assert.Equal(1.18 * (b.pkv.X - a.pkv.X) / (a.HalfWidth + b.HalfWidth), b.Resolution, 3);
             Assert.Equal(1000 * amount, a.amount, 0.01);
             Assert.Equal(500 * x.height, x.amount, 0.01);
         }
