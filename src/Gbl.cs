@@ -206,6 +206,7 @@ namespace Common {
                 gvs[i].DefaultCellStyle.SelectionForeColor = Color.Black;
                 gvs[i].CellPainting += new DataGridViewCellPaintingEventHandler(gvCellPainting);
                 gvs[i].DataError += new DataGridViewDataErrorEventHandler(gvDataError);
+                gvs[i].CellEndEdit += new DataGridViewCellEventHandler(gvCellEndEdit);
                 gvs[i].Tag = gvRetCurrentCI(gvs[i]);
             }
         }
@@ -229,6 +230,26 @@ namespace Common {
             }
             else
                 MsgE(null, e.Exception.Message);
+        }
+
+        /// <summary>
+        /// Mono's grid keeps an edited value as its text whatever the column's ValueType; this
+        /// stores the typed value as .NET's grid does (empty text becomes null), and text that is
+        /// no such value is reported as gvDataError reports it.
+        /// </summary>
+        private static void gvCellEndEdit(object sender, DataGridViewCellEventArgs e)
+        {
+            DataGridView gv = sender as DataGridView;
+            DataGridViewCell cell = gv.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            Type t = gv.Columns[e.ColumnIndex].ValueType;
+            string s = cell.Value as string;
+            if (s == null || t == null || t == typeof(string) || t == typeof(object)) return;
+            try { cell.Value = s.Trim() == "" ? null : Convert.ChangeType(s, t); }
+            catch (FormatException ex)
+            {
+                cell.Value = null;
+                gvDataError(gv, new DataGridViewDataErrorEventArgs(ex, e.ColumnIndex, e.RowIndex, DataGridViewDataErrorContexts.Commit));
+            }
         }
 
         private static void gvCellPainting(object sender, DataGridViewCellPaintingEventArgs e)

@@ -77,5 +77,26 @@ namespace Tests
             }
             finally { Directory.Delete(Application.StartupPath + U2000.txts.dir, true); }
         }
+    
+        [Fact]
+        public void AnEditedGridCellHoldsAValueOfItsColumnsType()
+        {
+            using (Form form = new Form())
+            {
+                DataGridView gv = new DataGridView();
+                DataGridViewTextBoxColumn clm = new DataGridViewTextBoxColumn();
+                clm.ValueType = typeof(float);
+                gv.Columns.Add(clm);
+                gv.RowCount = 2;
+                form.Controls.Add(gv);
+                Gbl.InitGv(gv);
+                form.Show();
+                gv.CurrentCell = gv.Rows[0].Cells[0];
+                gv.BeginEdit(true);
+                gv.EditingControl.Text = "10.5";
+                gv.EndEdit();
+                Assert.Equal(10.5f, gv.Rows[0].Cells[0].Value);
+            }
+        }
     }
 }
