@@ -90,7 +90,7 @@ namespace Tests
             Assert.Equal(new[] { 2f, 5f, 7.5f }, Times(Run(i => i.MinHeight = 5, P1, P2, P3, N)));
             Assert.Equal(new[] { 2f, 5f, 7.5f }, Times(Run(i => i.MinArea = P2.Area * 1.5f, P1, P2, P3, N)));
             Assert.Equal(new[] { 2f, 3.5f, 5f }, Times(Run(i => i.Negtive = float.NaN, P1, P2, P3, N)));
-            Assert.Equal(new[] { 2f, 3.5f, 5f }, Times(Run(i => i.Negtive = 35, P1, P2, P3, N)));
+            Assert.Equal(new[] { 2f, 3.5f, 5f }, Times(Run(i => i.Negtive = -35, P1, P2, P3, N)));
             Assert.Equal(new[] { 5f, 7.5f }, Times(Run(i => i.LockTime = 4, P1, P2, P3, N)));
         }
 

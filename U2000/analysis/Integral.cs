@@ -24,7 +24,10 @@ namespace U2000.analysis
         public float AutoWidthT = float.NaN;
         /// <summary>Slope, signal units a minute, below which the signal counts as baseline.</summary>
         public float Drift = 0;
-        /// <summary>Negative peaks deeper than this are detected; NaN for none.</summary>
+        /// <summary>
+        /// Negative peaks deeper than this offset below the baseline are detected (given as -15 or
+        /// 15); NaN for none.
+        /// </summary>
         public float Negtive = float.NaN;
         public float SampleAmount = 1;
         public List<ProgPara> pps = new List<ProgPara>();

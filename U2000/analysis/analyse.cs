@@ -245,7 +245,7 @@ namespace U2000.analysis
                 float height = sg * (s[top] - Line(A, B, top / F)), area = (float)(sum / argu.freq);
                 Para p = ps[top];
                 bool ok = (b - a) / F >= p.MinWidth && area >= p.MinArea
-                    && (sg > 0 ? height >= p.MinHeight : !float.IsNaN(p.Negtive) && height >= p.Negtive);
+                    && (sg > 0 ? height >= p.MinHeight : !float.IsNaN(p.Negtive) && height >= Math.Abs(p.Negtive));
                 if (ok) continue;
                 if (bounds.Count == 2) return;
                 bounds.RemoveAt(k > 0 ? k : 1);
