@@ -394,6 +394,10 @@ namespace Common {
 
                 column.Visible = ci.visible;
                 column.DisplayIndex = i;
+                // Mono's grid only re-sorts the columns by DisplayIndex, so on a tie the column may
+                // land one place behind; the one ahead of it then goes to the end (an index past
+                // the last, which only Mono takes).
+                if (column.DisplayIndex != i) gvRetColumn(gv, i).DisplayIndex = gv.Columns.Count;
                 column.DefaultCellStyle.Format = ci.format;
             }
             // Switching the size mode off and back on makes the grid recalculate the header height

@@ -28,7 +28,7 @@ namespace U2000.data
         public bool Load(string file, bool infoOnly)
         {
             int nc;
-            if (nc_open(file, NC_NOWRITE, out nc) != 0) return false;
+            if (nc_open(Native(file), NC_NOWRITE, out nc) != 0) return false;
             try
             {
                 experiment_title = GetText(nc, "experiment_title", experiment_title);
@@ -69,7 +69,7 @@ namespace U2000.data
             if (!String.Equals(Path.GetExtension(file), ".cdf", StringComparison.OrdinalIgnoreCase))
                 file = Path.ChangeExtension(file, ".cdf");
             int nc;
-            if (nc_create(file, NC_CLOBBER, out nc) != 0) return false;
+            if (nc_create(Native(file), NC_CLOBBER, out nc) != 0) return false;
             bool ok = Write(nc);
             ok = nc_close(nc) == 0 && ok;
             if (!ok) File.Delete(file);
@@ -147,6 +147,15 @@ namespace U2000.data
         static bool PutFloat(int nc, string name, float value)
         {
             return nc_put_att_float(nc, NC_GLOBAL, name, NC_FLOAT, new IntPtr(1), new[] { value }) == 0;
+        }
+
+        /// <summary>
+        /// The path as the C library takes it: callers join folders with backslashes, which only
+        /// the managed file calls map on a system whose separator is '/'.
+        /// </summary>
+        static string Native(string file)
+        {
+            return Path.DirectorySeparatorChar == '\\' ? file : file.Replace('\\', Path.DirectorySeparatorChar);
         }
 
         #region netCDF C library
