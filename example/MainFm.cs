@@ -47,6 +47,7 @@ namespace Example
             Controls.Add(strip);
 
             compounds.login = login;
+            ItgResultUC.SetPrintGrids(compounds); // the report's tables take their layouts from these grids
             Method method = new Method();
             foreach (string file in files)
             {

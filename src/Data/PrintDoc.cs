@@ -60,9 +60,11 @@ namespace Common.Data
         protected override void OnPrintPage(PrintPageEventArgs e)
         { 
             MemoryStream ms = new MemoryStream();
-            IntPtr hh = e.Graphics.GetHdc();
-            Metafile mf = new Metafile(ms, hh);
+            // The page is recorded as a 300 dpi image (three pixels to the printer's hundredth of an
+            // inch), not a Metafile: Mono's libgdiplus records nothing into one (it stays 0x0, empty).
+            Bitmap mf = new Bitmap(e.PageBounds.Width * 3, e.PageBounds.Height * 3);
             Graphics g = Graphics.FromImage(mf);
+            g.ScaleTransform(3, 3);
 
             PrintPageEventArgs ne = new PrintPageEventArgs(g, e.MarginBounds, e.PageBounds, e.PageSettings);
 
@@ -72,13 +74,11 @@ namespace Common.Data
             }
 
             g.Dispose();
-            e.Graphics.ReleaseHdc(hh);
             e.HasMorePages = ne.HasMorePages;
 
             base.OnPrintPage(e);
-            e.Graphics.DrawImage(mf, 0, 0,
-                    new RectangleF(0, 0, mf.Width * 1.5f, mf.Height * 1.5f),
-                    GraphicsUnit.Pixel);
+            e.Graphics.DrawImage(mf, e.PageBounds);
+            mf.Save(ms, ImageFormat.Png);
             mf.Dispose();
 
             tag.metas.Add(ms);
@@ -89,7 +89,8 @@ namespace Common.Data
         {
             base.OnEndPrint(e);
 
-            if (e.Cancel || e.PrintAction != PrintAction.PrintToPrinter)
+            // Mono leaves PrintAction at PrintToFile for every print; only a preview is not logged.
+            if (e.Cancel || e.PrintAction == PrintAction.PrintToPreview)
                 return;
             if (string.IsNullOrEmpty(logItem.note1))
                 logItem.note1 = MyPrinter.CurTitle;
@@ -173,10 +174,8 @@ namespace Common.Data
         { var ms = metas[page_no++];
           ev.HasMorePages = page_no < metas.Count;
           ms.Position = 0;
-          Metafile mf = new Metafile(ms);
-          RectangleF rtf1 = new RectangleF(0, 0, mf.Width * 1.5f, mf.Height * 1.5f);
-          ev.Graphics.DrawImage(mf, 0, 0,
-                rtf1, GraphicsUnit.Pixel);
+          Image mf = Image.FromStream(ms);
+          ev.Graphics.DrawImage(mf, ev.PageBounds);
           mf.Dispose();
 
         }

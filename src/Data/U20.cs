@@ -908,6 +908,7 @@ namespace Common.Data
                                         if (!rptEdit.CalibLevel) break;
                                         if (ppsCalibLevels == null) { ppsCalibLevels = get_ppsCalibLevels(g, rptPage.ValueFont, cmpd); ppi = 0; ri = -1; }
                                         if (ppsCalibLevels != null && !MyPrinter.Table(0, g, rptPage, margin, ppsCalibLevels, ref ppi, ref ri, ref left)) return false;
+                                        ppsCalibLevels = null; // the next compound builds its own
                                         break;
                                     case 3:
                                         if (!rptEdit.CalFucAttrib) break;

@@ -5,9 +5,11 @@
  *   clmCmpdName (name), clmRetainTime, clmWidth, clmHalfW, clmArea, clmAreaPer, clmHeight,
  *   clmHeightPer, clmAmount, clmAmountPer, clmS_N, clmTailF, clmCapacity, clmPlates, clmHETP,
  *   clmResolution, clmCustom1..clmCustom4.
+ * SetPrintGrids gives the report the grids it takes its table layouts from.
  */
 using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
 using U2000.analysis;
 using Common.Data;
 
@@ -130,6 +132,68 @@ namespace Common.MethodUC
                 l.Add(ci);
             }
             return l;
+        }
+
+        /// <summary>
+        /// Sets the six grids that U20.Print and U20.Preview take column order, headers, formats,
+        /// alignment and widths from: copies of the compound and calibration level grids of the
+        /// compound page as they stand (so a print never rests on that page's form staying open),
+        /// and grids made here for the integration parameters, the time program, the manual
+        /// commands and the results, with the column names the report knows.
+        /// </summary>
+        public static void SetPrintGrids(CompoundsUC compounds)
+        {
+            txtItgResult t = Txts.ItgResult;
+            string min = "\n[min]";
+            U20.gvItgGlobal = Grid(false, "cigbMinWidth", t.MinWidth + min, "0.000", "cigbMinHeight", t.MinHeight, "0.000",
+                "cigbMinArea", t.MinArea, "0.000", "cigbLockTime", t.LockTime + min, "0.000", "cigbAutoWidth", t.AutoWidth + min, "0.000",
+                "cigbDrift", t.Drift, "0.000", "cigbNegtive", t.Negtive, "0.000", "cigbDeductBkgnd", Txts.ExpInfo.DeductBkgnd, "");
+            U20.gvItgTimeProg = Grid(true, "citpTimeA", t.Time + min, "0.000", "citpTimeB", t.Time + min, "0.000",
+                "citpMinWidth", t.MinWidth + min, "0.000", "citpMinHeight", t.MinHeight, "0.000", "citpMinArea", t.MinArea, "0.000",
+                "citpDrift", t.Drift, "0.000", "citpNegtive", t.Negtive, "0.000", "citpLock", t.Lock, "", "citpHold", t.Hold, "",
+                "citpTail", t.Tail, "");
+            U20.gvItgManual = Grid(true, "cimManuStyle", t.ManuStyle, "", "cimTimeA", t.Time + min, "0.000",
+                "cimTimeB", t.Time + min, "0.000", "cimReturnV", t.ReturnV, "");
+            U20.gvResult = Grid(true, "clmCmpdName", Txts.Compounds.CmpdName, "", "clmRetainTime", t.RetainTime + min, "0.000",
+                "clmWidth", t.Width + min, "0.000", "clmHalfW", t.HalfW + min, "0.000", "clmArea", t.Area, "0.000",
+                "clmAreaPer", t.Area + "\n[%]", "0.00", "clmHeight", t.Height, "0.000", "clmHeightPer", t.Height + "\n[%]", "0.00",
+                "clmAmount", t.Amount, "0.000", "clmAmountPer", t.Amount + "\n[%]", "0.00", "clmS_N", t.S_N, "0.0",
+                "clmTailF", t.TailF, "0.000", "clmCapacity", t.Capacity, "0.000", "clmPlates", t.Effciency, "0",
+                "clmHETP", t.HETP, "0.0000", "clmResolution", t.Resolution, "0.000", "clmCustom1", t.Custom + "1", "0.000",
+                "clmCustom2", t.Custom + "2", "0.000", "clmCustom3", t.Custom + "3", "0.000", "clmCustom4", t.Custom + "4", "0.000");
+            U20.gvCmpds = Copy(compounds.gvCmpds);
+            U20.gvCalibLevels = Copy(compounds.gvCalibLevels);
+        }
+
+        /// <summary>A grid of copies of gv's columns, in the order they are shown.</summary>
+        static DataGridView Copy(DataGridView gv)
+        {
+            DataGridView copy = new DataGridView();
+            copy.RowHeadersVisible = gv.RowHeadersVisible;
+            copy.RowHeadersWidth = gv.RowHeadersWidth;
+            for (int i = 0; i < gv.Columns.Count; i++) copy.Columns.Add((DataGridViewColumn)Gbl.gvRetColumn(gv, i).Clone());
+            return copy;
+        }
+
+        /// <summary>
+        /// A grid of text columns given as name, header and format triples; numbers (a format
+        /// given) align right, texts left. rowNos shows the row headers, which the report prints
+        /// as a number column.
+        /// </summary>
+        static DataGridView Grid(bool rowNos, params string[] clms)
+        {
+            DataGridView gv = new DataGridView();
+            gv.RowHeadersVisible = rowNos;
+            for (int i = 0; i < clms.Length; i += 3)
+            {
+                DataGridViewTextBoxColumn c = new DataGridViewTextBoxColumn();
+                c.Name = clms[i];
+                c.HeaderText = clms[i + 1];
+                c.DefaultCellStyle.Format = clms[i + 2];
+                c.DefaultCellStyle.Alignment = clms[i + 2] == "" ? DataGridViewContentAlignment.MiddleLeft : DataGridViewContentAlignment.MiddleRight;
+                gv.Columns.Add(c);
+            }
+            return gv;
         }
     }
 }
