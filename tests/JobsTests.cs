@@ -74,6 +74,19 @@ namespace Tests
         }
 
         [Fact]
+        public void SplittingAPeakWithTheDefaultSettingsKeepsItsArea()
+        {
+            U20 u = new U20();
+            Assert.True(u.Load(Admin(), RunTxt()));
+            Chain(u);
+            float whole = u.RltPeaks[1].area;
+            u.method.ItgResult.Integral.mcs.Add(new ManuCommand(ManualStyle.Split, 4.5f, float.NaN));
+            Chain(u);
+            Assert.Equal(4, u.RltPeaks.Count);
+            Assert.Equal(whole, u.RltPeaks[1].area + u.RltPeaks[2].area, 1);
+        }
+
+        [Fact]
         public void RecordsLoadFromTxtDatCdfAndU20AndExportCdf()
         {
             User admin = Admin();

@@ -25,7 +25,10 @@ namespace Tests
             Assert.Equal("before", item.note1);
 
             byte[] bytes = File.ReadAllBytes(file);
-            int at = Array.IndexOf(bytes, (byte)'b');
+            // note1 is written as its length, 6, and its letters: change the 'b' that follows.
+            int at = 0;
+            while (bytes[at] != 6 || System.Text.Encoding.ASCII.GetString(bytes, at + 1, 6) != "before") at++;
+            at++;
             bytes[at] = (byte)'B';
             File.WriteAllBytes(file, bytes);
             item = LogItem.Read(file);

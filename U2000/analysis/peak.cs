@@ -178,7 +178,7 @@ namespace U2000.analysis
             out PointF tt, out PointF bb)
         {
             float F = analyse.Freq60, m = 0;
-            int top = npk - pf1, k = top, from = dir < 0 ? 1 : top, to = dir < 0 ? top : vs.Length - 2;
+            int top = npk - pf1, k = top, from = dir < 0 ? 1 : Math.Max(1, top), to = dir < 0 ? Math.Min(top, vs.Length - 2) : vs.Length - 2;
             for (int i = from; i <= to; i++)
             {
                 float s = (Y(i + 1) - Y(i - 1)) * F / 2;
