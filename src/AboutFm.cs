@@ -36,6 +36,9 @@ namespace Common
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null) components.Dispose();
+            if (disposing)
+                foreach (IDisposable d in new IDisposable[] { fontT, fontTe, fontC, fontB, font, pen, sb, sfdDevExample })
+                    if (d != null) d.Dispose();
             base.Dispose(disposing);
         }
         private void InitializeComponent()
@@ -367,8 +370,11 @@ namespace Common
                        !gbl.Company.Contains("中国") ? Properties.Resources.About : Properties.Resources.Default;
             // The same substring check swaps the italic company font for a regular one, and fontC
             // keeps that font for later paints.
-            if (gbl.Company.Contains("中国"))
+            if (gbl.Company.Contains("中国") && fontC.Italic)
+            {
+                fontC.Dispose();
                 fontC = new Font("Microsoft YaHei", 18, FontStyle.Regular);
+            }
             if (img != null) g.DrawImage(img, r);
             right = r.Width - 20;
             float curY = r.Height - 10;
@@ -477,11 +483,12 @@ namespace Common
             sfdDevExample.FileName = lbDevExample.Text;
             if (!(sfdDevExample.ShowDialog() == DialogResult.OK)) return;
             // The embedded archive is written in one call; FileMode.Create overwrites an existing
-            // file, and write errors are reported instead of thrown.
+            // file, and open and write errors are reported instead of thrown.
             byte[] b = Properties.Resources.PluginDemo;
-            FileStream f = new FileStream(sfdDevExample.FileName, FileMode.Create);
+            FileStream f = null;
             try
             {
+                f = new FileStream(sfdDevExample.FileName, FileMode.Create);
                 f.Write(b, 0, b.Length);
             }
             catch (Exception err) { gbl.MsgE(Txts.Backup.Download + lbDevExample.Text, err.Message); }

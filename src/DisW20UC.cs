@@ -89,16 +89,21 @@ namespace Common
             if( !int.TryParse( tbSensor.Text.Trim(), out value ) ) return;
             Sensor = Math.Max( 2, value );
             // While a run is busy no new one starts; the loop reads Sensor per signal, so only
-            // signals not yet processed see the change.
-            if( bgw.IsBusy ) return;
-            bgw.RunWorkerAsync( );
+            // signals not yet processed see the change, and one more run follows the busy one.
+            if( bgw.IsBusy ) { rerun = true; return; }
+            bgw.RunWorkerAsync( AllW20s );
         }
-        
+        bool rerun;
 
+        /// <summary>
+        /// Works on the signals as they were when the run started, so signals appended or deleted
+        /// meanwhile don't move the loop.
+        /// </summary>
         void bgw_DoWork( object sender, DoWorkEventArgs e )
         {
-            for( int i = 0; i < picbox.dis.Count; i++ ) {
-                Data.W20 w20 = picbox.dis.RetItem( i ) as Data.W20;
+            Data.W20[] w20s = (Data.W20[])e.Argument;
+            for( int i = 0; i < w20s.Length; i++ ) {
+                Data.W20 w20 = w20s[i];
                 w20.CreateAbsorbs( Sensor );
             }
         }
@@ -108,6 +113,8 @@ namespace Common
         void bgw_RunWorkerCompleted( object sender, RunWorkerCompletedEventArgs e )
         {
             picbox.Invalidate( );
+            if( e.Error != null ) C.MsgE( Txts.Display.Sensor, e.Error.Message );
+            if( rerun ) { rerun = false; bgw.RunWorkerAsync( AllW20s ); }
         }
         #endregion
     }

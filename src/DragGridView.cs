@@ -60,14 +60,12 @@ namespace Common
                 }
                 if (srows != null)
                 {
-                    // DoDragDrop blocks until the drop ends; only a completed Move clears the
-                    // captured rows and the marker.
-                    DragDropEffects dde = DoDragDrop(srows, DragDropEffects.Move);
-                    if (dde == DragDropEffects.Move)
-                    {
-                        srows = null;
-                        hover = -1;
-                    }
+                    // DoDragDrop blocks until the drop ends; however it ends, the captured rows
+                    // and the marker are cleared, so the next drag takes the selection of then.
+                    DoDragDrop(srows, DragDropEffects.Move);
+                    srows = null;
+                    if (0 <= hover && hover < RowCount) InvalidateRow(hover);
+                    hover = lstHover = -1;
                 }
             }
         }
@@ -81,8 +79,8 @@ namespace Common
             }
             else
             {
-                // Drag coordinates arrive in screen space. Hovering over one of the dragged rows
-                // counts as no target, and only the old and new hover rows are repainted to move
+                // Drag coordinates arrive in screen space. Hovering over one of the dragged rows,
+                // or rows dragged from another grid, counts as no target, and only the old and new hover rows are repainted to move
                 // the marker.
                 Point p = PointToClient(new Point(drgevent.X, drgevent.Y));
                 DataGridView.HitTestInfo hti = HitTest(p.X, p.Y);
@@ -91,7 +89,7 @@ namespace Common
                 {
                     if (lstHover != -1) InvalidateRow(lstHover);
                 }
-                else if (hover != lstHover) if (srows.Contains(Rows[hover]))
+                else if (hover != lstHover) if (srows == null || srows.Contains(Rows[hover]))
                     {
                         hover = -1;
                         if (lstHover != -1) InvalidateRow(lstHover);

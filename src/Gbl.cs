@@ -234,7 +234,8 @@ namespace Common {
 
         /// <summary>
         /// Mono's grid keeps an edited value as its text whatever the column's ValueType; this
-        /// stores the typed value as .NET's grid does (empty text becomes null), and text that is
+        /// stores the typed value as .NET's grid does (empty text becomes the style's
+        /// DataSourceNullValue, DBNull), and text that is
         /// no such value is reported as gvDataError reports it.
         /// </summary>
         private static void gvCellEndEdit(object sender, DataGridViewCellEventArgs e)
@@ -244,7 +245,7 @@ namespace Common {
             Type t = gv.Columns[e.ColumnIndex].ValueType;
             string s = cell.Value as string;
             if (s == null || t == null || t == typeof(string) || t == typeof(object)) return;
-            try { cell.Value = s.Trim() == "" ? null : Convert.ChangeType(s, t); }
+            try { cell.Value = s.Trim() == "" ? cell.InheritedStyle.DataSourceNullValue : Convert.ChangeType(s, t); }
             catch (FormatException ex)
             {
                 cell.Value = null;

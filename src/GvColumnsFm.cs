@@ -77,7 +77,7 @@ namespace Common
                     gvColumnItem ci = row.Tag as gvColumnItem;
                     cis[i] = ci;
                     ci.visible = (bool)cells[clmVisible.Name].Value;
-                    ci.format = (string)cells[clmFormat.Name].Value;
+                    ci.format = cells[clmFormat.Name].Value as string ?? "";
                 }
             }
             return result;

@@ -56,6 +56,7 @@ namespace Common
 				while (sf.Width < bmp.Width && sf.Height < bmp.Height)
 				{
 					++sz;
+					bkfont.Dispose();
 					bkfont = new Font(Font.FontFamily, sz, fstyle);
 					sf = g.MeasureString(gbl.SoftName, bkfont, w);
 				}
@@ -83,6 +84,7 @@ namespace Common
 				// This brush spans only a fifth of the text size and tiles with flipping, so white
 				// and gold alternate across glyphs drawn 2 pixels up and left of the gray shadow.
 				rc = new RectangleF(xTxt + 8, yTxt + 8, sf.Width * 0.2f, sf.Height * 0.2f);
+				lgb.Dispose();
 				lgb = new System.Drawing.Drawing2D.LinearGradientBrush(rc, c1, c2, 80);
 				lgb.WrapMode = System.Drawing.Drawing2D.WrapMode.TileFlipX;
 				rcTxt.Location = new PointF(xTxt - 1, yTxt - 1);
@@ -104,6 +106,7 @@ namespace Common
 					new PointF(d0, d1), 
 				};
 				g.DrawLines(p, pts);
+				p.Dispose(); lgb.Dispose(); bkfont.Dispose();
 				g.Dispose();
 
 				return bmp;

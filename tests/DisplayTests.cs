@@ -3,10 +3,13 @@
  * range, legend, absorbs), the rendered DisW20UC, and ShowCurve storage and screen mapping.
  */
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using Common;
 using Common.Data;
 using Common.Display;
@@ -46,9 +49,14 @@ namespace Tests
             string dir = made.path = Path.Combine(Path.GetTempPath(), "u2000-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             Assert.True(made.Save());
+            // A flat scan at every half nm, for opening into the same object later.
+            W20 flat = new W20 { name = "flat", path = dir };
+            for (int x = 400; x <= 800; x++) flat.AddValue(x / 2f, 5);
+            Assert.True(flat.Save());
             W20 a = new W20();
-            try { Assert.True(a.Load(made.fullname)); }
-            finally { File.Delete(made.fullname); Directory.Delete(dir); }
+            // Open for reading in another program meanwhile: reading it is still allowed.
+            using (new FileStream(made.fullname, FileMode.Open, FileAccess.Read, FileShare.Read))
+                Assert.True(a.Load(made.fullname));
             Assert.Equal(made.curve.dots, a.curve.dots);
             Assert.Equal(10f, a.curve.minV);
             Assert.Equal(90.5f, a.curve.maxV);
@@ -90,6 +98,16 @@ namespace Tests
             Assert.Equal(2, dis.rcNames.Length);
             Assert.Equal(new[] { b.MultiColor, a.MultiColor }, dis.colors);
 
+            // The flat scan opened into a, in the same view: none of the first scan's absorbs or
+            // screen points stay.
+            try { Assert.True(a.Load(flat.fullname)); }
+            finally { Directory.Delete(dir, true); }
+            a.CreateAbsorbs(20);
+            Assert.Null(Absorbs(a, "spec_tops"));
+            W20 fresh = new W20();
+            fresh.curve.dots.AddRange(a.curve.dots);
+            Assert.Equal(fresh.curve.WritePlay(dis), a.curve.WritePlay(dis));
+
             dis.DeleteW20(b);
             Assert.Same(a, dis.CurItem);
             dis.ClearItems();
@@ -124,6 +142,27 @@ namespace Tests
                     Assert.True(hasA && hasB);
                 }
                 Assert.Equal(new[] { a, b }, uc.AllW20s);
+
+                // The sensitivity typed digit by digit: "25" comes after the run for "2" has
+                // done its work but before its end is handled, and every scan ends with 25's.
+                SynchronizationContext context = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                try
+                {
+                    BackgroundWorker bgw = (BackgroundWorker)typeof(DisW20UC).GetField("bgw", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(uc);
+                    while (bgw.IsBusy) Application.DoEvents();
+                    int[] before = Absorbs(b, "spec_bottoms");
+                    uc.tbSensor.Text = "2";
+                    while (Absorbs(b, "spec_bottoms") == before) Thread.Sleep(10);
+                    uc.tbSensor.Text = "25";
+                    while (bgw.IsBusy) Application.DoEvents();
+                }
+                finally { SynchronizationContext.SetSynchronizationContext(context); }
+                W20 check = Scan("check", 0.6f);
+                check.CreateAbsorbs(25);
+                Assert.Equal(Absorbs(check, "spec_bottoms"), Absorbs(b, "spec_bottoms"));
+                check.CreateAbsorbs(2);
+                Assert.NotEqual(Absorbs(check, "spec_bottoms"), Absorbs(b, "spec_bottoms"));
             }
         }
 

@@ -50,9 +50,9 @@ namespace Tests
 
         /// <summary>
         /// Runs act on the first shown form that match accepts, from the message loop of the
-        /// modal dialog that is about to open.
+        /// modal dialog that is about to open; the handler is returned for one that may not open.
         /// </summary>
-        static void OnDialog(Func<Form, bool> match, Action<Form> act)
+        static EventHandler OnDialog(Func<Form, bool> match, Action<Form> act)
         {
             EventHandler idle = null;
             idle = (s, e) =>
@@ -66,6 +66,12 @@ namespace Tests
                     }
             };
             Application.Idle += idle;
+            return idle;
+        }
+
+        static bool IsMessageBox(Form f)
+        {
+            return f.GetType().Name == "MessageBoxForm";
         }
 
         static T Find<T>(Control parent, string name) where T : Control
@@ -127,17 +133,24 @@ namespace Tests
             Assert.Equal(2f, n.method.ItgResult.Integral.SampleAmount);
 
             // The record of the run exported as .cdf beside it loads back the same.
+            a.method.ItgResult.Integral.SampleAmount = 3;
             Assert.True(a.ExportCDF());
             U20 e = new U20();
             Assert.True(e.Load(admin, Path.Combine(dir, "run.cdf")));
             Assert.Equal(a.ordinate_values, e.ordinate_values);
             Assert.Equal(a.analyse.argu.freq, e.analyse.argu.freq, 3);
+            Assert.Equal("mAu", e.detector_unit);
+            Assert.Equal(3f, e.method.ItgResult.Integral.SampleAmount);
 
             // Saved as its own .U20 beside the text file, and loaded back.
             Assert.True(a.Save());
             Assert.Equal(Path.Combine(dir, "run.U20"), a.fullname.Replace('\\', '/'));
             U20 u = new U20();
-            Assert.True(u.Load(admin, Path.Combine(dir, "run.U20")));
+            // Open for reading in another program meanwhile: reading it is still allowed.
+            EventHandler box = OnDialog(IsMessageBox, f => f.Close());
+            using (new FileStream(Path.Combine(dir, "run.U20"), FileMode.Open, FileAccess.Read, FileShare.Read))
+                try { Assert.True(u.Load(admin, Path.Combine(dir, "run.U20"))); }
+                finally { Application.Idle -= box; }
             Assert.Equal(a.ordinate_values, u.ordinate_values);
             Assert.Equal(a.analyse.argu.freq, u.analyse.argu.freq);
             Chain(u);
@@ -438,6 +451,72 @@ namespace Tests
             Assert.Same(m.Compounds.D.List[0], m.Compounds.D.List[1].istd);
         }
 
+        [Fact]
+        public void AmountsTypedForACalibrationGoToThePendingLevelsAndAClearedCellIsZero()
+        {
+            Compounds part = new Method().Compounds;
+            part.D.List.Add(new Cmpd { name = "toluene", PeakRT = 4.5f });
+            part.D.List.Add(new Cmpd { name = "benzene", PeakRT = 2 });
+            using (Form form = new Form { ClientSize = new Size(1000, 720) })
+            using (CompoundsUC page = new CompoundsUC { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(page);
+                form.Show();
+                page.ptFmMtd = part;
+                Find<RadioButton>(page, "rbAddLevel").Checked = true;
+                Find<Button>(page, "btnCmpdAmount").PerformClick();
+                DataGridView gv = Find<DataGridView>(page, "gvCmpdsAmt");
+                // The second amount edited to nothing: the cell then holds DBNull, as a cleared
+                // cell of .NET's grid does.
+                foreach (string typed in new[] { "5", "" })
+                {
+                    gv.CurrentCell = gv.Rows[typed == "5" ? 0 : 1].Cells["ccaAmount"];
+                    gv.BeginEdit(true);
+                    gv.EditingControl.Text = typed;
+                    gv.EndEdit();
+                }
+                Find<TextBox>(page, "tbRepeatN").Text = "1";
+                Find<Button>(page, "btnCmpdAmtOK").PerformClick();
+                Assert.Equal(new[] { 5f, 0f }, ((Compounds)page.part).D.List.Select(c => c.level.amount));
+            }
+        }
+
+        [Fact]
+        public void ARememberedKeyFillsTheNextLoginAndItsFileDoesNotGiveItBack()
+        {
+            Gbl.LoadUsers();
+            string config = Path.Combine(Application.StartupPath, "Config"), lgs = Path.Combine(config, "sys.lgs");
+            Directory.CreateDirectory(config);
+            File.Delete(lgs);
+            string shown = null;
+            foreach (string typed in new[] { "123456", null })
+                using (LoginFm login = new LoginFm())
+                {
+                    OnDialog(f => f == login, f =>
+                    {
+                        ComboBox rank = Find<ComboBox>(f, "cbRank");
+                        rank.SelectedIndex = rank.Items.IndexOf(Txts.OnMain.rkAdmin);
+                        typeof(LoginFm).GetMethod("cbRank_SelectionChangeCommitted", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                            .Invoke(f, new object[] { rank, EventArgs.Empty });
+                        TextBox tbKey = Find<TextBox>(f, "tbKey");
+                        shown = tbKey.Text;
+                        if (typed != null) { tbKey.Text = typed; Find<CheckBox>(f, "cbRemUserKey").Checked = true; }
+                        Find<Button>(f, "btnOK").PerformClick();
+                    });
+                    Assert.True(login.ModelShow());
+                    Assert.Same(Gbl.users[0], login.LoginUser);
+                }
+            Assert.Equal("123456", shown);
+
+            // The remembered key, undone with what the file itself holds, is not the key.
+            User saved = new User();
+            using (BinaryReader br = new BinaryReader(File.OpenRead(lgs))) { Assert.Equal(1, br.ReadInt32()); saved.Read(br); }
+            byte[] ket = (byte[])typeof(User).GetField("ket", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(saved);
+            byte[] key = U2000.gbl.Bytes(saved.key);
+            Assert.DoesNotContain("123456", U2000.gbl.Str(ket.Select((b, i) => (byte)(b ^ key[i % key.Length])).ToArray()));
+            File.Delete(lgs);
+        }
+
         static string[] Order(DataGridView gv)
         {
             return gv.Columns.Cast<DataGridViewColumn>().OrderBy(k => k.DisplayIndex).Select(k => k.Name).ToArray();
@@ -505,6 +584,27 @@ namespace Tests
             });
             using (AboutFm about = new AboutFm()) about.ShowDialog("what is new", "description");
             Assert.Equal(Txts.Help.About + " " + U2000.gbl.SoftName + "|what is new", shown);
+
+            // The guide's archive saved over a file that another program holds: the error is shown.
+            string held = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".RAR");
+            var hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            using (new FileStream(held, FileMode.Create, FileAccess.Write, FileShare.None))
+            using (AboutFm about = new AboutFm())
+            using (SaveFileDialog sfd = new SaveFileDialog { OverwritePrompt = false })
+            {
+                typeof(AboutFm).GetField("sfdDevExample", hidden).SetValue(about, sfd);
+                OnDialog(f => f.GetType().Name == "DialogForm", f =>
+                {
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", hidden).GetValue(sfd)).Text = held;
+                    ((Button)typeof(FileDialog).GetField("openSaveButton", hidden).GetValue(sfd)).PerformClick();
+                });
+                shown = null;
+                EventHandler box = OnDialog(IsMessageBox, f => { shown = f.Text; f.Close(); });
+                try { typeof(AboutFm).GetMethod("lbDevExample_Click", hidden).Invoke(about, new object[] { null, EventArgs.Empty }); }
+                finally { Application.Idle -= box; }
+                Assert.StartsWith(Txts.Backup.Download, shown);
+            }
+            File.Delete(held);
         }
     }
 }

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Common;
 using Common.Data;
@@ -34,6 +36,31 @@ namespace Tests
             item = LogItem.Read(file);
             Assert.Equal("Before", item.note1);
             Assert.False(item.good);
+
+            // Three events in a row, two or more within one second: each keeps its own file.
+            string operate = Guid.NewGuid().ToString("N");
+            for (int i = 0; i < 3; i++) Gbl.WriteLog(LogItemStyle.InsConfig1, operate, i.ToString(), "");
+            files = Directory.GetFiles(Path.Combine(Application.StartupPath, "Audit"), "*", SearchOption.AllDirectories);
+            Assert.Equal(new[] { "0", "1", "2" }, files.Select(LogItem.Read).Where(l => l.operate == operate).Select(l => l.note1).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void RowsDraggedFromAnotherGridFindNoTargetHere()
+        {
+            using (Form form = new Form())
+            {
+                DragGridView gv = new DragGridView(), other = new DragGridView();
+                foreach (DragGridView g in new[] { gv, other }) { g.Columns.Add("clm", "clm"); g.RowCount = 3; form.Controls.Add(g); }
+                other.Left = gv.Right + 10;
+                form.Show();
+                other.Rows[0].Selected = true;
+                Rectangle row = gv.GetRowDisplayRectangle(1, false);
+                Point at = gv.PointToScreen(new Point(row.Left + row.Width / 2, row.Top + row.Height / 2));
+                DragEventArgs over = new DragEventArgs(new DataObject(other.SelectedRows), 1, at.X, at.Y, DragDropEffects.Move, DragDropEffects.None);
+                // This grid has captured no rows of its own; the drag passes over it.
+                typeof(DragGridView).GetMethod("OnDragOver", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(gv, new object[] { over });
+                Assert.Equal(DragDropEffects.Move, over.Effect);
+            }
         }
 
         [Fact]

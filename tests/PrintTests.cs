@@ -11,6 +11,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Common;
 using Common.Data;
+using Common.Display;
 using Common.MethodUC;
 using Common.UserMgr;
 using U2000.analysis;
@@ -140,6 +141,41 @@ namespace Tests
                     }
             Assert.True(n > 600 && x1 - x0 > 600 && y1 - y0 > 100, n + " pixels in " + x0 + ".." + x1 + ", " + y0 + ".." + y1);
             foreach (Bitmap b in pages) b.Dispose();
+        }
+
+        /// <summary>A frame with nothing of its own that draws one record, as a plain FrameDis caller would.</summary>
+        class PlainDis : FrameDis
+        {
+            readonly U20 run;
+            public PlainDis(U20 run) : base(null) { this.run = run; }
+            protected override void draw_context() { run.Draw(this, true); }
+        }
+
+        [Fact]
+        public void ChartsAndHeadersOfTheReportDrawInFull()
+        {
+            U20 run = Record();
+            Rectangle margin = new Rectangle(40, 40, 700, 1000);
+            using (Bitmap bmp = new Bitmap(800, 1100))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                // A calibration chart as tall as the page fits a fresh page, as the other charts do.
+                float y = margin.Top + 5;
+                Assert.True(MyPrinter.FuncGraph(g, run.method.GraphOpt, new SizeF(50, 100), margin, ref y, run.method.Compounds, run.method.Compounds.D.List[0]));
+
+                // A selected peak with its marks on, drawn by a frame that is no U20Dis.
+                run.method.GraphOpt.BlMark = true;
+                run.RltPeaks[0].selected = true;
+                PlainDis dis = new PlainDis(run) { opt = run.method.GraphOpt, dskRC = new Rectangle(0, 0, 600, 400) };
+                dis.disChain.Replace(new DisLg(true) { xFrom = 0, xTo = 10, yFrom = 0, yTo = 200 }, true);
+                dis.Draw(g);
+
+                // A header of two grouped columns and a plain one: the group's underline spans both.
+                g.Clear(Color.White);
+                y = 0;
+                MyPrinter.Row1(g, SystemFonts.DefaultFont, Color.Black, 0, ref y, 60, new[] { "G\0a", "G\0b", "plain" }, null, new float[] { 100, 100, 100 });
+                Assert.Contains(Enumerable.Range(0, 60), r => Enumerable.Range(10, 180).All(x => bmp.GetPixel(x, r).ToArgb() != Color.White.ToArgb()));
+            }
         }
 
         [Fact]

@@ -8,7 +8,7 @@ using U2000.calibrate;
 
 namespace U2000.analysis
 {
-    public class peak : IDisposable
+    public class peak
     {
         /// <summary>A custom result column's value.</summary>
         public class Custom
@@ -75,11 +75,6 @@ namespace U2000.analysis
             wthL = At(tl, p * height); wthLb = At(tl, 0);
             wthR = At(tr, p * height); wthRb = At(tr, 0);
             Width = tr - tl;
-        }
-
-        /// <summary>Nothing to release; callers scope a peak with using.</summary>
-        public void Dispose()
-        {
         }
 
         /// <summary>

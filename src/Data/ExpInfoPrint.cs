@@ -37,6 +37,7 @@ namespace Common.Data
             h = Graphics.FromImage(bmp2);
             h.DrawImage(bmp, 0, 0);	// 不损失分辨率
             h.Dispose();
+            bmp.Dispose();
             return bmp2;
         }
 

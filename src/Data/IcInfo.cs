@@ -67,10 +67,12 @@ namespace Common.Data
 			margin.Height = bmp.Height;
 			this.Print(g, margin, ref curY);
 			Bitmap bmp1 = new Bitmap(bmp.Width, (int)curY + 10);
+			g.Dispose();
 			g = Graphics.FromImage(bmp1);
 
 			g.DrawImage(bmp, 0, 0);
 			g.Dispose();
+			bmp.Dispose();
 			return bmp1;
 		}
 		MethodUC.GraphOpt opt;

@@ -129,7 +129,7 @@ namespace Common.Data
         /// <summary>读取指定的文件</summary>
         public static LogItem Read(string file)
         {
-            FileStream fs = new FileStream(file, FileMode.Open);
+            FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read);
             BinaryReader br = new BinaryReader(fs);
 
             try
@@ -152,6 +152,9 @@ namespace Common.Data
             string s = dt.Year.ToString() + dt.Month.ToString("-00") + "\\" + dt.Day.ToString("00");
             dir += s + "\\"; if (!Directory.Exists(dir)) Directory.CreateDirectory(dir);
             string file = dt.Hour.ToString("00") + dt.Minute.ToString("00") + dt.Second.ToString("00");
+            // Later events of the same second take "-2", "-3" and so on, so none overwrites another.
+            for (int n = 2; File.Exists(dir + file); n++)
+                file = dt.Hour.ToString("00") + dt.Minute.ToString("00") + dt.Second.ToString("00") + "-" + n;
 
             FileStream fs = new FileStream(dir + file, FileMode.Create);
             BinaryWriter bw = new BinaryWriter(fs);

@@ -171,6 +171,7 @@ namespace Common.Data
             float left = right_top.X - rcSign.Width + (rcSign.Width - size.Width) / 2;
             float top = right_top.Y + (rcSign.Height - size.Height) / 2;
             g.DrawImage(img, left, top, size.Width, size.Height);
+            img.Dispose();
             right_top.X -= rcSign.Width + 5;
         }
         #endregion
@@ -212,6 +213,7 @@ namespace Common.Data
                     }
                 }
                 else rc.Height = Math.Max(rc.Height, szTitle.Height);
+                img.Dispose();
             }
             else rc.Height = 0;
 
@@ -323,8 +325,8 @@ namespace Common.Data
                     h = size.Height > 0 ? margin.Height * (size.Height / 100) : Math.Abs(size.Height);
             if (w < 10 || h < 10) return true;
             Size sz = new Size(Convert.ToInt32(w), Convert.ToInt32(h));
-            // Unlike the other two charts, the fit test here also applies at the top of a page.
-            if (curY + 10 + sz.Height > margin.Bottom) return false;
+            // As for the other two charts, a chart taller than a fresh page is still drawn there.
+            if (Math.Abs(margin.Top - curY) >= 20 && curY + 10 + sz.Height > margin.Bottom) return false;
 
             funcdis.opt = opt;
             funcdis.LinkFunc(cmpds, cmpd);
@@ -553,6 +555,14 @@ namespace Common.Data
                 }
                 else
                 {
+                    // A plain cell closes the open span before it.
+                    if (before != null)
+                    {
+                        rc2.X = x;
+                        rc2.Width = rc.X - x;
+                        draw_comb(g, font, before);
+                        before = null;
+                    }
                     if (strs[i] == Txts.OffMain.Average || strs[i] == Txts.OffMain.SD || strs[i] == Txts.OffMain.RSD)
                         align = StringAlignment.Far;
                     rc_str(g, strs[i], font, color, align);

@@ -360,7 +360,7 @@ namespace Common.Data
                     if (opt.PkGroup && !String.IsNullOrEmpty(peak.GroupName)) dis.DrawString(peak.GroupName, ref ll, color, peak.Positive, false);
                     if (opt.PkArea) dis.DrawString(peak.area.ToString(), ref ll, color, peak.Positive, false);
                     if (opt.PkHeight) dis.DrawString(peak.height.ToString(), ref ll, color, peak.Positive, false);
-                    if (peak.selected && (dis as U20Dis).pk_show == 2)
+                    if (peak.selected && u20Dis != null && u20Dis.pk_show == 2)
                     {
                         // Width style 0: the four width points are marked and a bracket is drawn
                         // whose legs drop from the width line toward the baseline.
@@ -1591,7 +1591,7 @@ namespace Common.Data
                         BinaryReader br = null;
                         try
                         {
-                            fs = new FileStream(file, FileMode.Open);
+                            fs = new FileStream(file, FileMode.Open, FileAccess.Read);
                             br = new BinaryReader(fs);
                             Read(br);
                         }
@@ -1801,6 +1801,8 @@ namespace Common.Data
                 cdfdata.separation_experiment_type = separation_experiment_type;
                 cdfdata.sample_injection_volume = sample_injection_volume;
                 cdfdata.detector_name = detector_name;
+                cdfdata.detector_unit = detector_unit;
+                cdfdata.sample_amount = method.ItgResult.Integral.SampleAmount;
                 cdfdata.detection_method_name = detection_method_name;
                 cdfdata.detection_method_comments = detection_method_comments;
                 cdfdata.injection_date_time_stamp = injection_date_time_stamp;
@@ -2356,7 +2358,7 @@ namespace Common.Data
 
             for (int i = 0; i < analyse.mpeaks.Count; i++)
             {
-                using (Peak peak = analyse.mpeaks[i] as Peak)
+                Peak peak = analyse.mpeaks[i] as Peak;
                 {
                     if (peak.cmpd != null) peak.name = peak.cmpd.name;
                     else
@@ -2376,9 +2378,11 @@ namespace Common.Data
                         ManuName mn = manu_names[idxNmnV];
                         bool have = false;
                         for (int k = 0; k < analyse.mpeaks.Count; k++)
-                            using (Peak t = analyse.mpeaks[k] as Peak)
-                                if (k != i && Math.Abs(t.pkv.X - mn.time) < minV)
+                        {
+                            Peak t = analyse.mpeaks[k] as Peak;
+                            if (k != i && Math.Abs(t.pkv.X - mn.time) < minV)
                                 { have = true; break; }
+                        }
                         if (have) continue;
                         peak.name = peak.manu_name = mn.name;
                     }

@@ -39,14 +39,14 @@ namespace Common.Data
         /// <summary>
         /// itv is the value range divided by sensor; for example, values 0 to 100 with sensor 50
         /// give itv 2. With fewer than 10 dots, or itv NaN or at most 0.0001, the method returns
-        /// early and the previous spec arrays stay in place.
+        /// early with no spec arrays, so none of an earlier curve's indices is drawn.
         /// </summary>
         public void CreateAbsorbs(int sensor)
         {
             tops.Clear();
             bottoms.Clear();
             float itv = (curve.maxV - curve.minV) / sensor;
-            if (curve.dots.Count < 10 || float.IsNaN(itv) || itv <= 0.0001f) return;
+            if (curve.dots.Count < 10 || float.IsNaN(itv) || itv <= 0.0001f) { spec_tops = spec_bottoms = null; return; }
             // 峰顶
             alt.Clear();
             for (int i = 0; i < curve.dots.Count; i++)
@@ -188,10 +188,12 @@ namespace Common.Data
             if (!File.Exists(fullname = file) || !file.EndsWith(ext))
                 return false;
             get_names();
-            FileStream fs = new FileStream(file, FileMode.Open);
-            BinaryReader br = new BinaryReader(fs);
+            FileStream fs = null;
+            BinaryReader br = null;
             try
             {
+                fs = new FileStream(file, FileMode.Open, FileAccess.Read);
+                br = new BinaryReader(fs);
                 Read(br);
                 return true;
             }
@@ -216,10 +218,12 @@ namespace Common.Data
             var p = path;
             if (!string.IsNullOrEmpty(p) && !p.EndsWith("\\")) p += "\\";
             var fullname = p + name + ext;
-            FileStream fs = new FileStream(fullname, FileMode.Create);
-            BinaryWriter bw = new BinaryWriter(fs);
+            FileStream fs = null;
+            BinaryWriter bw = null;
             try
             {
+                fs = new FileStream(fullname, FileMode.Create);
+                bw = new BinaryWriter(fs);
                 Write(bw);
                 this.fullname = fullname;
                 get_names();
@@ -244,8 +248,8 @@ namespace Common.Data
         }
         /// <summary>
         /// The layout is unit, title, compound, retention time, point count, then an X and Y single
-        /// per point. The extremes are reset first, so AddValue recomputes them from the file
-        /// alone.
+        /// per point. The extremes and the screen cache are reset first, so AddValue recomputes
+        /// them from the file alone and the next WritePlay draws only its points.
         /// </summary>
         private void Read(BinaryReader br)
         {
@@ -258,6 +262,7 @@ namespace Common.Data
                     experiment_title = br.ReadString();
                     compound = br.ReadString();
                     retain_time = br.ReadSingle();
+                    curve = new WaveCurve();
                     curve.maxV = -10000;
                     curve.minV = 10000;
                     curve.dots.Clear();

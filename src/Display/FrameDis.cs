@@ -466,6 +466,7 @@ namespace Common.Display
             begin.X = frmRC.Right;
             PointF end = begin;
             end.X += markLength;
+            pen.DashStyle = DashStyle.Solid;
             g.DrawLine(pen, begin, end);
             PointF pos = end;
             string strValue = value.ToString(fmtZ);
@@ -689,7 +690,7 @@ namespace Common.Display
             }
             catch
             {
-                gCtrl = null;
+                Reset_gCtrl();
             }
             return true;
         }
@@ -756,7 +757,10 @@ namespace Common.Display
         public void DrawShadow(Color color, PointF[] pts)
         {
             if (hb.ForegroundColor != color || hb.BackgroundColor != opt.BackColor)
+            {
+                hb.Dispose();
                 hb = new HatchBrush(HatchStyle.Percent20, color, opt.BackColor);
+            }
             g.FillPolygon(hb, pts);
         }
         public void DrawLine(Color color, DashStyle style, PointF pt1, PointF pt2)

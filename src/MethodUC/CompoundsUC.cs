@@ -556,11 +556,11 @@ namespace Common.MethodUC
                 }
 
                 // The amount grid was built from Cmpds in the same order, so row i belongs to
-                // compound i; an empty cell gives an amount of 0.
+                // compound i; an empty or cleared cell (null or DBNull) gives an amount of 0.
                 for (int i = 0; i < Cmpds.Count; i++)
                 {
                     object val = gvCmpdsAmt.Rows[i].Cells[ccaAmount.Index].Value;
-                    Cmpds[i].level.amount = (val == null) ? 0 : (float)val;
+                    Cmpds[i].level.amount = (val == null || val == DBNull.Value) ? 0 : (float)val;
                 }
 
                 btnCmpdAmount.Enabled = false;
@@ -782,18 +782,18 @@ namespace Common.MethodUC
                     Cmpd cmpd = row.Tag as Cmpd;
 
                     object val = cells[ccpdCmpdName.Index].Value;
-                    cmpd.name = val != null ? (string)val : "";
+                    cmpd.name = val != null && val != DBNull.Value ? (string)val : "";
 
                     val = cells[ccpdTimeWidth.Index].Value;
-                    // An empty time-width cell falls back to 0.02 minutes, and an empty amount to
-                    // 0.
-                    cmpd.timeWidth = val == null ? 0.02f : (float)val;
+                    // An empty or cleared (DBNull) time-width cell falls back to 0.02 minutes,
+                    // and an empty amount to 0.
+                    cmpd.timeWidth = val == null || val == DBNull.Value ? 0.02f : (float)val;
 
                     val = cells[ccpdInternalAmt.Index].Value;
-                    cmpd.istdAmount = val == null ? 0 : (float)val;
+                    cmpd.istdAmount = val == null || val == DBNull.Value ? 0 : (float)val;
 
                     val = cells[ccpdFreeFractor.Index].Value;
-                    cmpd.cusFactors = val != null ? (string)val : "";
+                    cmpd.cusFactors = val != null && val != DBNull.Value ? (string)val : "";
                 }
                 // Refitting happens only after an edit, and InvalidateColumn repaints the
                 // internal-standard cells whose value changed through the combo.

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Security.Cryptography;
 using U2000;
 
 namespace Common.UserMgr
@@ -63,22 +64,17 @@ namespace Common.UserMgr
            return U2000.en_try.md5.Encrypt(bys, true);
         }
 
+        /// <summary>
+        /// The remembered key is sealed for the signed-in account of this computer (DPAPI), with
+        /// key as entropy, so the users and logins files alone don't give it back.
+        /// </summary>
         public void MakeKet(string keytxt)
         {   byte[] bkey = U2000.gbl.Bytes(key);
             byte[] ka = U2000.gbl.Bytes(us + keytxt);
             byte[] kb = new byte[ka.Length + 1];
             kb[0] = (byte)ka.Length;
             Array.Copy(ka, 0, kb, 1, ka.Length);
-            bool hgt = bkey.Length >= kb.Length;
-            if (hgt)
-            {  for (int i = 0; i < bkey.Length; i++)
-                    bkey[i] = (byte)(bkey[i] ^ kb[i % kb.Length]);
-            }
-            else
-            {  for (int i = 0; i < kb.Length; i++)
-                    kb[i] = (byte)(kb[i] ^ bkey[i % bkey.Length]);
-            }
-            ket = hgt ? bkey : kb;
+            ket = ProtectedData.Protect(kb, bkey, DataProtectionScope.CurrentUser);
         }
 
         public User Clone()
@@ -96,9 +92,7 @@ namespace Common.UserMgr
         { get
             { try
               { byte[] bkey = U2000.gbl.Bytes(key);
-                byte[] ba = (byte[])ket.Clone();
-                for (int i = 0; i < ba.Length; i++)
-                    ba[i] = (byte)(ba[i] ^ bkey[i % bkey.Length]);
+                byte[] ba = ProtectedData.Unprotect(ket, bkey, DataProtectionScope.CurrentUser);
 		        int kln = ba[0];
 		        byte[] k = new byte[kln];
 		        Array.Copy(ba, 1, k, 0, kln);
