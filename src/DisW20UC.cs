@@ -8,7 +8,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using C = U2000.gbl;
+using U2000;
 
 namespace Common
 {
@@ -22,9 +22,9 @@ namespace Common
             lbSignalFrom.Text = Txts.Display.SignalFrom; lbSignalTo.Text = Txts.Display.SignalTo;
             lbSensor.Text = Txts.Display.Sensor;
             // The boxes start from the display chain's current range.
-            var temp = picbox.dis.disChain.Current;
-            tbxF.Text = temp.xFrom.ToString(); tbxT.Text = temp.xTo.ToString();
-            tbyF.Text = temp.yFrom.ToString(); tbyT.Text = temp.yTo.ToString();
+            var dl = picbox.dis.disChain.Current;
+            tbxF.Text = dl.xFrom.ToString(); tbxT.Text = dl.xTo.ToString();
+            tbyF.Text = dl.yFrom.ToString(); tbyT.Text = dl.yTo.ToString();
             Sensor = 20; tbSensor.Text = Sensor.ToString();
             bgw.DoWork += bgw_DoWork;
             bgw.RunWorkerCompleted += bgw_RunWorkerCompleted;
@@ -67,17 +67,17 @@ namespace Common
         /// </summary>
         void tb_DoubleClick( object sender, EventArgs e )
         {
-            Display.DisLg temp = new Display.DisLg( true );
+            Display.DisLg dl = new Display.DisLg( true );
             try {
-                temp.xFrom = float.Parse( tbxF.Text.Trim() );
-                temp.xTo = float.Parse( tbxT.Text.Trim() );
-                temp.yFrom = float.Parse( tbyF.Text.Trim() );
-                temp.yTo = float.Parse( tbyT.Text.Trim() );
-                picbox.dis.disChain.Append( temp );
+                dl.xFrom = float.Parse( tbxF.Text.Trim() );
+                dl.xTo = float.Parse( tbxT.Text.Trim() );
+                dl.yFrom = float.Parse( tbyF.Text.Trim() );
+                dl.yTo = float.Parse( tbyT.Text.Trim() );
+                picbox.dis.disChain.Append( dl );
                 picbox.Invalidate();
             }
             catch ( Exception ex ) {
-                C.MsgE( Txts.ReportEdit.DisLogic, ex.Message );
+                gbl.MsgE( Txts.ReportEdit.DisLogic, ex.Message );
             }
         }
         public int Sensor { get; private set; }
@@ -113,7 +113,7 @@ namespace Common
         void bgw_RunWorkerCompleted( object sender, RunWorkerCompletedEventArgs e )
         {
             picbox.Invalidate( );
-            if( e.Error != null ) C.MsgE( Txts.Display.Sensor, e.Error.Message );
+            if( e.Error != null ) gbl.MsgE( Txts.Display.Sensor, e.Error.Message );
             if( rerun ) { rerun = false; bgw.RunWorkerAsync( AllW20s ); }
         }
         #endregion

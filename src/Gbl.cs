@@ -638,15 +638,15 @@ namespace Common {
 
             if (string.IsNullOrEmpty(pEventName)) return;
 
-            BindingFlags _PublicOrInstance = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-            BindingFlags _StaticOrInstance = BindingFlags.Static | BindingFlags.NonPublic;
+            BindingFlags _AnyMember = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+            BindingFlags _PrivateStatic = BindingFlags.Static | BindingFlags.NonPublic;
 
-            Type _MyControlObj = typeof(Control);
-            PropertyInfo _EventsProperty = _MyControlObj.GetProperty("Events", _PublicOrInstance);
+            Type _ControlType = typeof(Control);
+            PropertyInfo _EventsProperty = _ControlType.GetProperty("Events", _AnyMember);
 
             EventHandlerList _Events = (EventHandlerList)_EventsProperty.GetValue(pControl, null);
 
-            FieldInfo _EventObj = typeof(Control).GetField("Event" + pEventName, _StaticOrInstance);
+            FieldInfo _EventObj = typeof(Control).GetField("Event" + pEventName, _PrivateStatic);
 
             // A null delegate means no handlers are attached. Otherwise each handler in the
             // invocation list is removed through the public event so the control's own remove
@@ -654,7 +654,7 @@ namespace Common {
             Delegate _Delegate = _Events[_EventObj.GetValue(pControl)];
             if (_Delegate == null) return;
 
-            EventInfo _EventInfo = _MyControlObj.GetEvent(pEventName);
+            EventInfo _EventInfo = _ControlType.GetEvent(pEventName);
             foreach (Delegate _Handler in _Delegate.GetInvocationList())
                 _EventInfo.RemoveEventHandler(pControl, _Handler);
 

@@ -43,11 +43,11 @@ namespace Common
                 {
                     // A null target works because only static fields are read here; a const field
                     // simply yields its string value.
-                    object obj = ff.GetValue(null);
+                    object value = ff.GetValue(null);
                     // The else pairs with the inner if (load), so a field that is not a _txts is
                     // ignored in both directions. Each group object does its own reading or
                     // writing.
-                    if (obj is U2000._txts) if (load) (obj as U2000._txts).LoadFile(); else (obj as U2000._txts).SaveFile();
+                    if (value is U2000._txts) if (load) (value as U2000._txts).LoadFile(); else (value as U2000._txts).SaveFile();
                 }
 
             // The parts are joined by plain concatenation, and StartupPath has no trailing

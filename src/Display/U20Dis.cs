@@ -65,7 +65,7 @@ namespace Common.Display
         /// <summary>追加上新的降噪对象到列表中</summary>
         public void AppendU20(params U20[] items)
         {
-            object obj = this.CurItem;
+            object oldItem = this.CurItem;
             for (int i = 0; i < items.Length; i++)
             {
                 U20 u20 = items[i]; if (u20 == null) continue;
@@ -92,7 +92,7 @@ namespace Common.Display
             }
 
             // 刷新组件
-            if (CurItem == obj) return;
+            if (CurItem == oldItem) return;
             U20 u20cur = CurItem as U20;
 
             // 记录按钮操作动作到状态链表
@@ -111,7 +111,7 @@ namespace Common.Display
 
             // 触发事件
             if (ctrl != null) ctrl.Invalidate();
-            if (CurItem != obj) this.SelectChanged();
+            if (CurItem != oldItem) this.SelectChanged();
         }
         /// <summary>从列表中删除指定的降噪对象</summary>
         public void DeleteU20(U20 u20)
@@ -330,9 +330,9 @@ namespace Common.Display
         /// <summary>关闭全部的降噪结果</summary>
         public void ClearItems()
         {
-            int num = this.Count;
+            int count = this.Count;
             while (this.Count != 0) this.CurIndex = this.CloseItem(0);
-            if (num == 0) return;
+            if (count == 0) return;
             this.SelectChanged();
             if (ctrl != null) ctrl.Invalidate();
         }

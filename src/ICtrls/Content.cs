@@ -136,7 +136,7 @@ namespace Common.ICtrls
         {
             if (obj is IcRow)
             {
-                float i = (obj as IcRow).time; return time.CompareTo(i);
+                return time.CompareTo((obj as IcRow).time);
             }
             return 0;
         }

@@ -20,8 +20,6 @@ using U2000.calibrate;
 
 namespace Common.MethodUC
 {
-    using Pv = Calculate;
-
     public class CalculateUC : mPartUC
     {
         static txtCalculate Txt { get { return Txts.Calculate; } }
@@ -39,7 +37,7 @@ namespace Common.MethodUC
             pnlCustom.Location = new Point(200, 0);
             Gbl.InitGv(gvCmpds, gvCustomMarks);
 
-            part = new Pv();
+            part = new Calculate();
 
             // Each clear button's `Tag` points to its label, and each label's `Tag` later gets its
             // `CusCalcu`, so a click follows button → label → data.
@@ -188,7 +186,7 @@ namespace Common.MethodUC
         /// </summary>
         private void lbCustoms_Click(object sender, EventArgs e)
         {
-            Pv calcu = ptFmMtd as Pv;
+            Calculate calcu = ptFmMtd as Calculate;
             List<Cmpd> cs = calcu.method.Compounds.D.List;
             gvCmpds.RowCount = cs.Count;
             for (int i = 0; i < gvCmpds.RowCount; i++)
@@ -301,7 +299,7 @@ namespace Common.MethodUC
         {
             if (!base.Refresh(read)) return false;
 
-            Pv calcu = part as Pv;
+            Calculate calcu = part as Calculate;
 
             if (read)
             {
@@ -396,7 +394,7 @@ namespace Common.MethodUC
             }
             return true;
         }
-        private void lbCusRead(Pv calcu, int i)
+        private void lbCusRead(Calculate calcu, int i)
         {
             CusCalcu cus = calcu.D.CusCalcus[i];
             lbCustoms[i].Tag = cus;

@@ -174,7 +174,7 @@ namespace Common.UserMgr
         /// the chosen rank.
         /// </summary>
         private List<User> logins = new List<User>();
-        private User ao;
+        private User loginUser;
         public LoginFm()
         {
             InitializeComponent();
@@ -292,8 +292,8 @@ namespace Common.UserMgr
         }
         public User LoginUser
         {
-            get { return ao; }
-            private set { ao = value; }
+            get { return loginUser; }
+            private set { loginUser = value; }
         }
 
         /// <summary>
