@@ -176,7 +176,7 @@ namespace Common.Display {
 				// disLg.Y.
 				float	dy = disLg.Y / (curveN-1);
 				for (int i=0; i<curveN; i++) {
-					pt.Y = (float)(disLg.yFrom + i*dy);
+					pt.Y = disLg.yFrom + i*dy;
 
 					// The number of amounts for this response picks the state: none, one (valid)
 					// or several (invalid).
@@ -246,7 +246,7 @@ namespace Common.Display {
 				int len = Convert.ToInt32((invalidRanges[i].xTo-invalidRanges[i].xFrom)/dx) + 1;
 				Array.Resize(ref invalidCurves[i], len);
 				for (int k=0; k<len; k++) {
-					pt.X = Convert.ToSingle(invalidRanges[i].xFrom + k*dx);
+					pt.X = invalidRanges[i].xFrom + k*dx;
 					// Red ranges use the forward function, amount to response, with y clamped into
 					// the visible range.
 					pt.Y = (float)func.CalcuValue(pt.X);
@@ -358,8 +358,7 @@ namespace Common.Data {
 
 			if (dlls != null) {
 				foreach (string dll in dlls) {
-					string file = dll;
-					if (File.Exists(file))
+					if (File.Exists(dll))
 						count++;
 				}
 			}
@@ -378,8 +377,7 @@ namespace Common.Data {
 
 			if (dlls != null) {
 				foreach (string dll in dlls) {
-					string file = dll;
-					if (File.Exists(file))
+					if (File.Exists(dll))
 						items.Add(NewItem(new FileInfo(dll)));
 				}
 			}

@@ -547,8 +547,8 @@ namespace Common.Display
                 // press point, so the offsets are not added up move by move.
                 if (!Moving)
                 {
-                    dlMovingBegin = disChain.Current.Clone() as DisLg;
-                    disChain.Append(dlMovingBegin.Clone() as DisLg, true);
+                    dlMovingBegin = disChain.Current.Clone();
+                    disChain.Append(dlMovingBegin.Clone(), true);
                     Moving = true;
                 }
                 else
@@ -556,7 +556,7 @@ namespace Common.Display
                     // Signs are chosen so the data follows the cursor: dragging right gives a
                     // negative x offset and dragging up a negative y offset.
                     SizeF szOff = scrToLg(new Size(ptMsDown.X - e.X, e.Y - ptMsDown.Y), true);
-                    DisLg t = (DisLg)dlMovingBegin.Clone();
+                    DisLg t = dlMovingBegin.Clone();
                     t.Offset(szOff.Width, szOff.Height);
                     disChain.Replace(t, true);
                     ctrl.Invalidate();
@@ -585,7 +585,7 @@ namespace Common.Display
                     // corner and yTo from the top.
                     PointF ptLeftTop = scrToLg(rcMsScaling.Location, true);
                     PointF ptRiterBottom = scrToLg(new Point(rcMsScaling.Right, rcMsScaling.Bottom), true);
-                    dl = (DisLg)disChain.Current.Clone();
+                    dl = disChain.Current.Clone();
                     // An axis is only narrowed when the rectangle spans more than 0.1 logical
                     // units in x or more than 1 in y; otherwise it keeps the current range.
                     if (Math.Abs(ptLeftTop.X - ptRiterBottom.X) > 0.1)

@@ -217,10 +217,10 @@ namespace Common.MethodUC
             {
                 // The run at index 0 is the one GetStandChrom just appended; the display was
                 // cleared before loading.
-                Common.Data.U20 u = display.RetU20(0) as Common.Data.U20;
+                Common.Data.U20 u = display.RetU20(0);
                 // If AddStand rejects the run, the method returns before the countdown, so a
                 // failed run does not use up a repeat.
-                if (!Calib.D.AddStand((U2000.data.u20)u)) return;
+                if (!Calib.D.AddStand(u)) return;
 
                 // repeat comes from the OK handler. With 3, the label shows 2 and then 1, and the
                 // third accepted run reaches 0 and commits the levels.
@@ -334,11 +334,6 @@ namespace Common.MethodUC
                 // the rest of the loop.
                 for (int i = 0; i < gvCmpds.RowCount; i++)
                     if (gvCmpds.Rows[i].Selected) Cmpds.Remove(gvCmpds.Rows[i].Tag as Cmpd);
-
-                for (int i = 0; i < Cmpds.Count; i++)
-                {
-                    int n = Cmpds[i].IstdNo;
-                }
             }
             // Levels can only be cleared after any running calibration is aborted, so that its
             // pending state is reset first.
@@ -421,7 +416,7 @@ namespace Common.MethodUC
             if (sender == btnInsertCmpd || sender == btnChooseAll)
             {
                 if (display.ListCount == 0) return;
-                Common.Data.U20 u = display.RetU20(0) as Common.Data.U20;
+                Common.Data.U20 u = display.RetU20(0);
 
                 // Insert adds only the selected peaks of the first displayed run, and Choose All
                 // adds every peak, each by its peak X position.

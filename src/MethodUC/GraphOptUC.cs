@@ -36,7 +36,6 @@ namespace Common.MethodUC {
 		private ColorDialog dlgBF = null;	// 对话
 
 		private void pnlColor_Click(object sender, EventArgs e) {
-			GraphOpt par = part as GraphOpt;
 			// Created on first click and shared by both colour panels.
 			if (dlgBF == null) dlgBF = new ColorDialog();
 			dlgBF.Color = (sender as Panel).BackColor;
