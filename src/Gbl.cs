@@ -446,7 +446,7 @@ namespace Common {
             {
                 User user = new User();
                 users.Add(user);
-                user.rank = -1;
+                user.rank = UserRank.admin;
                 user.key = User.MakeKey("*", "123456");
                 user.MakeKet("123456");
                 user.idxOwner = -1;

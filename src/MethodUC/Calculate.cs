@@ -41,7 +41,7 @@ namespace Common.MethodUC
                 change(Txts.ItgResult.Width, D.WidthStyle, g.WidthStyle, WidthStyleValue);
                 // The compared part's width style picks the field: style 0 lists Width0, any other
                 // style lists Width1.
-                if (g.WidthStyle == 0) change(Txts.Calculate.General + Txts.Calculate.HeightPer, D.Width0, g.Width0);
+                if (g.WidthStyle == WidthStyle.General) change(Txts.Calculate.General + Txts.Calculate.HeightPer, D.Width0, g.Width0);
                 else change(Txts.Calculate.Tangent + Txts.Calculate.HeightPer, D.Width1, g.Width1);
                 change(Txts.ItgResult.Effciency, D.EfficiencyStyle, g.EfficiencyStyle, FormulaNo);
                 change(Txts.ItgResult.Resolution, D.ResolutionStyle, g.ResolutionStyle, FormulaNo);
@@ -91,7 +91,7 @@ namespace Common.MethodUC
 
         string WidthStyleValue(object value)
         {
-            return (int)value == 0 ? Txts.Calculate.General : Txts.Calculate.Tangent;
+            return (int)value == WidthStyle.General ? Txts.Calculate.General : Txts.Calculate.Tangent;
         }
 
         /// <summary>
@@ -108,8 +108,8 @@ namespace Common.MethodUC
         /// </summary>
         string ResultStyleValue(object value)
         {
-            return (int)value == 0 ? Txts.Calculate.DetectPeaks :
-                (int)value == 1 ? Txts.Calculate.CalibPeaks : Txts.Calculate.ByCompounds;
+            return (int)value == ResultStyle.DetectPeaks ? Txts.Calculate.DetectPeaks :
+                (int)value == ResultStyle.CalibPeaks ? Txts.Calculate.CalibPeaks : Txts.Calculate.ByCompounds;
         }
         /// <summary>
         /// part must be a Calculate; otherwise Cl is null and reading Cl.D throws.
@@ -144,7 +144,7 @@ namespace Common.MethodUC
         public override void Write(System.IO.BinaryWriter bw)
         {
             base.Write(bw);
-            bw.Write((Int32)0);
+            bw.Write(0);
             D.Write(bw);
         }
     }

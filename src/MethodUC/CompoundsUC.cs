@@ -128,7 +128,7 @@ namespace Common.MethodUC
         /// Private message in the application-defined range from 0x8000; it is posted by
         /// GetStandChrom and handled in WndProc.
         /// </summary>
-        const int WM_COMPOUNDSFRM_REFRESH = 0x8001;
+        const int WM_COMPOUNDSFRM_REFRESH = Gbl.WM_USER + 1;
 
         /// <summary>
         /// Item i gets the text of the i-th value from Enum.GetValues, which returns values sorted
@@ -394,7 +394,7 @@ namespace Common.MethodUC
                     ofdU20 = new OpenFileDialog();
                     ofdU20.Title = Txts.Compounds.StandChrom;
                     ofdU20.Filter = "(*.U20)|*.U20";
-                    ofdU20.InitialDirectory = Application.StartupPath + "\\Data\\";
+                    ofdU20.InitialDirectory = Application.StartupPath + Gbl.DataDir;
                 }
                 if (ofdU20.ShowDialog() != DialogResult.OK) return;
                 ofdU20.InitialDirectory = System.IO.Path.GetDirectoryName(ofdU20.FileName);

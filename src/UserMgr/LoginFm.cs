@@ -218,9 +218,9 @@ namespace Common.UserMgr
             {
                 for (int i = 0; i < ranks.Length; i++) switch (ranks[i])
                 {
-                    case -1: cbRank.Items.Add(Txts.OnMain.rkAdmin); break;
-                    case -2: cbRank.Items.Add(Txts.OnMain.rkAssist); break;
-                    case 0: cbRank.Items.Add(Txts.OnMain.rkGuest); break;
+                    case UserRank.admin: cbRank.Items.Add(Txts.OnMain.rkAdmin); break;
+                    case UserRank.assist: cbRank.Items.Add(Txts.OnMain.rkAssist); break;
+                    case UserRank.guest: cbRank.Items.Add(Txts.OnMain.rkGuest); break;
                     default: cbRank.Items.Add(Txts.OnMain.rkUser); break;
                 }
             }
@@ -264,7 +264,7 @@ namespace Common.UserMgr
             {
                 cbNames.Visible = false;
                 tbKey.Visible = true;
-                for (int i = 0; i < logins.Count; i++) if (logins[i].rank == -1)
+                for (int i = 0; i < logins.Count; i++) if (logins[i].rank == UserRank.admin)
                     {
                         tbKey.Text = logins[i].KeyText;
                         cbRemUserKey.Checked = true;
@@ -275,7 +275,7 @@ namespace Common.UserMgr
             {
                 cbNames.Visible = tbKey.Visible = true;
                 cbNames.Text = "";
-                for (int i = 0; i < logins.Count; i++) if (logins[i].rank == -2) cbNames.Items.Add(logins[i]);
+                for (int i = 0; i < logins.Count; i++) if (logins[i].rank == UserRank.assist) cbNames.Items.Add(logins[i]);
             }
             else if (cbRank.Text == Txts.OnMain.rkUser)
             {
@@ -319,7 +319,7 @@ namespace Common.UserMgr
             }
             else if (cbRank.Text == Txts.OnMain.rkAssist)
             {
-                for (int i = 1; i < Gbl.users.Count; i++) if (Gbl.users[i].name == cbNames.Text && Gbl.users[i].rank == -2)
+                for (int i = 1; i < Gbl.users.Count; i++) if (Gbl.users[i].name == cbNames.Text && Gbl.users[i].rank == UserRank.assist)
                     {
                         LoginUser = Gbl.users[i];
                         break;
@@ -347,7 +347,7 @@ namespace Common.UserMgr
                 // Setting DialogResult closes the modal dialog; guests return here, so they are
                 // never remembered.
                 DialogResult = DialogResult.OK;
-                if (LoginUser.rank == 0) return;
+                if (LoginUser.rank == UserRank.guest) return;
                 // Drops every remembered entry with this name (i-- keeps the index on the shifted
                 // item), so unchecking remember forgets the user and checking it puts a copy at
                 // the front.
