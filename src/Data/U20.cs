@@ -147,8 +147,7 @@ namespace Common.Data
         /// </summary>
         public void DrawShadow(U20Dis dis)
         {
-            U20Dis u20dis = dis as U20Dis;
-            if (u20dis != null && u20dis.OffsetDis) return;
+            if (dis != null && dis.OffsetDis) return;
             if (dis.auxStyle == AuxStyle.icGradient)
             {
                 IcTable icTable = RetGraphIcTable1(AuxStyle.icGradient);
@@ -314,30 +313,27 @@ namespace Common.Data
                 dis.DrawLines(Gbl.OffColor(color, 120), ss, DashStyle.Solid);
             }
 
-            U20Dis u20Dis = dis as U20Dis;
             // nd_show 1 draws the parallelENs set and any other non-zero value draws parallelEDs.
             // Both are shifted by the smoothed curve's offset.
-            if (u20Dis != null && u20Dis.nd_show != 0)
+            if (u20dis != null && u20dis.nd_show != 0)
             {
                 List<U2000.analysis.Parallel> ps;
-                ps = (u20Dis.nd_show == 1) ? analyse.parallelENs : analyse.parallelEDs;
+                ps = (u20dis.nd_show == 1) ? analyse.parallelENs : analyse.parallelEDs;
                 if (ps != null)
                 {
                     for (int m = 0; m < ps.Count; m++)
-                        u20Dis.DrawParallel(ps[m], scSmooth.offset);
+                        u20dis.DrawParallel(ps[m], scSmooth.offset);
                 }
             }
 
             // Fraction starts use mark style 6 and ends use style 7, at the points returned by
             // analyse.RetDot.
-            foreach (int a in analyse.frac_starts)
+            foreach (int i in analyse.frac_starts)
             {
-                int i = a;
                 dis.DrawMark(true, analyse.RetDot(i), color, 6);
             }
-            foreach (int a in analyse.frac_ends)
+            foreach (int i in analyse.frac_ends)
             {
-                int i = a;
                 dis.DrawMark(true, analyse.RetDot(i), color, 7);
             }
             if (dis.opt.BlMark)
@@ -360,11 +356,11 @@ namespace Common.Data
                     if (opt.PkGroup && !String.IsNullOrEmpty(peak.GroupName)) dis.DrawString(peak.GroupName, ref ll, color, peak.Positive, false);
                     if (opt.PkArea) dis.DrawString(peak.area.ToString(), ref ll, color, peak.Positive, false);
                     if (opt.PkHeight) dis.DrawString(peak.height.ToString(), ref ll, color, peak.Positive, false);
-                    if (peak.selected && u20Dis != null && u20Dis.pk_show == 2)
+                    if (peak.selected && u20dis != null && u20dis.pk_show == 2)
                     {
                         // Width style 0: the four width points are marked and a bracket is drawn
                         // whose legs drop from the width line toward the baseline.
-                        if (method.Calculate.D.WidthStyle == 0)
+                        if (method.Calculate.D.WidthStyle == WidthStyle.General)
                         {
                             dis.DrawMark(peak.Positive, peak.wthL, color, 2);
                             dis.DrawMark(peak.Positive, peak.wthR, color, 2);
@@ -391,7 +387,7 @@ namespace Common.Data
                         }
                         // Width style 1 is the one the report describes as tangent. It draws the
                         // width line, the tangent marks and both tangent lines.
-                        if (method.Calculate.D.WidthStyle == 1)
+                        if (method.Calculate.D.WidthStyle == WidthStyle.Tangent)
                         {
                             dis.DrawLine(color, DashStyle.DashDot, peak.wthL, peak.wthR);
                             dis.DrawMark(peak.Positive, peak.wthL1t, color, 2);
@@ -734,11 +730,11 @@ namespace Common.Data
             {
                 Bitmap image = new Bitmap(pageRect.Width, pageRect.Height);
                 Graphics g = Graphics.FromImage(image);
-                bool flag = !RptContent(g, margin, page_no++);
+                bool morePages = !RptContent(g, margin, page_no++);
                 g.Dispose();
 
                 images.Add(image);
-                if (flag) continue;
+                if (morePages) continue;
                 break;
             } while (true);
             return images;
@@ -783,15 +779,15 @@ namespace Common.Data
             byte[] sign = i == 0 ? null : U2000_chargers[i - 1].sign;
             MyPrinter.HeaderFooter(g, rptPage, margin, pgno, login, sign);
 
-            // Despite its name, left is the vertical cursor, starting 5 below the top margin.
+            // curY is the vertical cursor, starting 5 below the top margin.
             // Every printer call moves it down by ref.
-            float left = margin.Top + 5F;
+            float curY = margin.Top + 5F;
             if (pgno == 0)
             {
                 // Files of another format are titled by their bracketed file name, because their
                 // experiment title is only a default.
                 String exp = IsMy ? experiment_title : "[" + Path.GetFileName(this.fullname) + "]";
-                MyPrinter.Title(g, rptPage, margin, exp, ref left);
+                MyPrinter.Title(g, rptPage, margin, exp, ref curY);
                 // Clears all cached tables and cursors on the first page, so a second print of the
                 // same record builds everything again.
                 ppsItgGlobal = ppsItgTimeProg = ppsItgManual = ppsCmpds = ppsCalibLevels
@@ -804,21 +800,21 @@ namespace Common.Data
             if (pgno == 0)
             {
                 t1 = PrefixName + Txts.Common.File; t2 = fullname;
-                if (!MyPrinter.String(g, rptPage, margin, ref left, t1, t2)) return false;
+                if (!MyPrinter.String(g, rptPage, margin, ref curY, t1, t2)) return false;
 
                 if (background != null)
                 {
                     t1 = Txts.Common.BkgndFile; t2 = background.file;
-                    if (!MyPrinter.String(g, rptPage, margin, ref left, t1, t2)) return false;
+                    if (!MyPrinter.String(g, rptPage, margin, ref curY, t1, t2)) return false;
                 }
             }
 
             if (pgno == 0 && rptPage.SysInfo)
-                if (!MyPrinter.SysInfo(g, rptPage, margin, ref left)) return false;
+                if (!MyPrinter.SysInfo(g, rptPage, margin, ref curY)) return false;
             // Experiment info and instrument configuration are handed the page on every call where
             // they are enabled.
-            if (rptEdit.ExpInfo && !eiPrint.Print(g, margin, ref left)) return false;
-            if (rptEdit.InsConfig && !icInfo.Print(g, margin, ref left)) return false;
+            if (rptEdit.ExpInfo && !eiPrint.Print(g, margin, ref curY)) return false;
+            if (rptEdit.InsConfig && !icInfo.Print(g, margin, ref curY)) return false;
 
             while (item_no < 30)
             {
@@ -826,7 +822,7 @@ namespace Common.Data
                 {
                     case 0:
                         if (!rptEdit.ShowChmImage) break;
-                        if (!MyPrinter.ChmGraph(g, opt, rptEdit.ChmImageSize, margin, ref left,
+                        if (!MyPrinter.ChmGraph(g, opt, rptEdit.ChmImageSize, margin, ref curY,
                             null, AuxStyle.None, rptEdit.ChmImageDisLg, this))
                             return false; break;
                     case 1:
@@ -836,25 +832,25 @@ namespace Common.Data
                         // break continues from those positions on the next page without being
                         // rebuilt.
                         if (ppsItgGlobal == null) { ppsItgGlobal = get_ppsItgGlobal(g, rptPage.ValueFont); ppi = 0; ri = -1; }
-                        if (ppsItgGlobal != null && !MyPrinter.Table(0, g, rptPage, margin, ppsItgGlobal, ref ppi, ref ri, ref left)) return false;
+                        if (ppsItgGlobal != null && !MyPrinter.Table(0, g, rptPage, margin, ppsItgGlobal, ref ppi, ref ri, ref curY)) return false;
                         break;
 
                     case 2:
                         if (!rptEdit.Integral) break;
                         if (ppsItgTimeProg == null) { ppsItgTimeProg = get_ppsItgTimeProg(g, rptPage.ValueFont); ppi = 0; ri = -1; }
-                        if (ppsItgTimeProg != null && !MyPrinter.Table(0, g, rptPage, margin, ppsItgTimeProg, ref ppi, ref ri, ref left)) return false;
+                        if (ppsItgTimeProg != null && !MyPrinter.Table(0, g, rptPage, margin, ppsItgTimeProg, ref ppi, ref ri, ref curY)) return false;
                         break;
 
                     case 3:
                         if (!rptEdit.Integral) break;
                         if (ppsItgManual == null) { ppsItgManual = get_ppsItgManual(g, rptPage.ValueFont); ppi = 0; ri = -1; }
-                        if (ppsItgManual != null && !MyPrinter.Table(0, g, rptPage, margin, ppsItgManual, ref ppi, ref ri, ref left)) return false;
+                        if (ppsItgManual != null && !MyPrinter.Table(0, g, rptPage, margin, ppsItgManual, ref ppi, ref ri, ref curY)) return false;
                         break;
 
                     case 4:
                         if (!rptEdit.Compounds) break;
                         if (ppsCmpds == null) { ppsCmpds = get_ppsCmpds(g, rptPage.ValueFont); ppi = 0; ri = -1; }
-                        if (ppsCmpds != null && !MyPrinter.Table(0, g, rptPage, margin, ppsCmpds, ref ppi, ref ri, ref left)) return false;
+                        if (ppsCmpds != null && !MyPrinter.Table(0, g, rptPage, margin, ppsCmpds, ref ppi, ref ri, ref curY)) return false;
                         break;
 
                     // Three single-line compound settings, each printed only when compounds are
@@ -876,7 +872,7 @@ namespace Common.Data
                                 t2 = cmpds.AmtUnit;
                                 break;
                         }
-                        if (!MyPrinter.String(g, rptPage, margin, ref left, t1, t2)) return false;
+                        if (!MyPrinter.String(g, rptPage, margin, ref curY, t1, t2)) return false;
                         break;
 
                     case 8:
@@ -898,43 +894,43 @@ namespace Common.Data
                                         if (!rptEdit.ShowCalImage && (rptEdit.CalibLevel || rptEdit.CalFucAttrib))
                                         {
                                             t1 = Txts.Compounds.CmpdName; t2 = cmpd.name + cmpd.PeakRT.ToString(" - [0.000 min]");
-                                            if (!MyPrinter.String(g, rptPage, margin, ref left, t1, t2)) return false;
+                                            if (!MyPrinter.String(g, rptPage, margin, ref curY, t1, t2)) return false;
                                         } break;
                                     case 1:
                                         if (!rptEdit.ShowCalImage) break;
-                                        if (!MyPrinter.FuncGraph(g, opt, rptEdit.CalImageSize, margin, ref left, method.Compounds, cmpd)) return false;
+                                        if (!MyPrinter.FuncGraph(g, opt, rptEdit.CalImageSize, margin, ref curY, method.Compounds, cmpd)) return false;
                                         break;
                                     case 2:
                                         if (!rptEdit.CalibLevel) break;
                                         if (ppsCalibLevels == null) { ppsCalibLevels = get_ppsCalibLevels(g, rptPage.ValueFont, cmpd); ppi = 0; ri = -1; }
-                                        if (ppsCalibLevels != null && !MyPrinter.Table(0, g, rptPage, margin, ppsCalibLevels, ref ppi, ref ri, ref left)) return false;
+                                        if (ppsCalibLevels != null && !MyPrinter.Table(0, g, rptPage, margin, ppsCalibLevels, ref ppi, ref ri, ref curY)) return false;
                                         ppsCalibLevels = null; // the next compound builds its own
                                         break;
                                     case 3:
                                         if (!rptEdit.CalFucAttrib) break;
                                         t1 = Txts.Compounds.CurveFit; t2 = CompoundsUC.RetCurveFit(cmpd.func.curveFit);
-                                        if (!MyPrinter.String(g, rptPage, margin, ref left, t1, t2)) return false;
+                                        if (!MyPrinter.String(g, rptPage, margin, ref curY, t1, t2)) return false;
                                         break;
                                     case 4:
                                         if (!rptEdit.CalFucAttrib) break;
                                         t1 = Txts.Compounds.OriStyle; t2 = CompoundsUC.RetOriStyle(cmpd.func.original);
-                                        if (!MyPrinter.String(g, rptPage, margin, ref left, t1, t2)) return false;
+                                        if (!MyPrinter.String(g, rptPage, margin, ref curY, t1, t2)) return false;
                                         break;
                                     case 5:
                                         if (!rptEdit.CalFucAttrib) break;
                                         t1 = Txts.Compounds.Equation; t2 = cmpd.func.GetEquationStr();
-                                        if (!MyPrinter.String(g, rptPage, margin, ref left, t1, t2)) return false;
+                                        if (!MyPrinter.String(g, rptPage, margin, ref curY, t1, t2)) return false;
                                         break;
                                     case 6:
                                         if (!rptEdit.CalFucAttrib) break;
                                         t1 = Txts.Compounds.CorrFactor; t2 = cmpd.func.GetCorrFactorTxt();
-                                        if (!MyPrinter.String(g, rptPage, margin, ref left, t1, t2)) return false;
+                                        if (!MyPrinter.String(g, rptPage, margin, ref curY, t1, t2)) return false;
                                         break;
                                     case 7:
                                         if (!rptEdit.CalFucAttrib) break;
                                         t1 = Txts.Compounds.Residuum; String link = MyPrinter.funcdis.LinkFunc(method.Compounds, cmpd);
                                         t2 = cmpd.func.GetResiduumTxt(link);
-                                        if (!MyPrinter.String(g, rptPage, margin, ref left, t1, t2)) return false;
+                                        if (!MyPrinter.String(g, rptPage, margin, ref curY, t1, t2)) return false;
                                         break;
                                 }
                             }
@@ -956,7 +952,7 @@ namespace Common.Data
                                 // The width text uses Width1 with the tangent label when
                                 // WidthStyle is non-zero, and Width0 with the general label
                                 // otherwise.
-                                t2 += (calcu.WidthStyle != 0 ? Txts.Calculate.Tangent + ", " + calcu.Width1 + "%" :
+                                t2 += (calcu.WidthStyle != WidthStyle.General ? Txts.Calculate.Tangent + ", " + calcu.Width1 + "%" :
                                                                 Txts.Calculate.General + ", " + calcu.Width0 + "%")
                                                                 + "; ";
                                 // Formula numbers are shown from 1, so EfficiencyStyle 0 prints as
@@ -1007,8 +1003,8 @@ namespace Common.Data
                                 t2 = calcu.HideInternal ? Txts.Calculate.HideInternal + "; " : "";
                                 // ResultStyle 0 means detected peaks, 1 means calibrated peaks,
                                 // and any other value means by compounds.
-                                t2 += calcu.ResultStyle == 0 ? Txts.Calculate.DetectPeaks :
-                                      calcu.ResultStyle == 1 ? Txts.Calculate.CalibPeaks : Txts.Calculate.ByCompounds;
+                                t2 += calcu.ResultStyle == ResultStyle.DetectPeaks ? Txts.Calculate.DetectPeaks :
+                                      calcu.ResultStyle == ResultStyle.CalibPeaks ? Txts.Calculate.CalibPeaks : Txts.Calculate.ByCompounds;
                                 break;
                             case 18:
                                 t1 = t2 = "";
@@ -1016,13 +1012,13 @@ namespace Common.Data
                         }
 
                         if (String.IsNullOrEmpty(t1)) break;
-                        if (!MyPrinter.String(g, rptPage, margin, ref left, t1, t2)) return false;
+                        if (!MyPrinter.String(g, rptPage, margin, ref curY, t1, t2)) return false;
                         break;
 
                     case 19:
                         if (!rptEdit.Result) break;
                         if (ppsResult == null) { ppsResult = get_ppsResult(g, rptPage.ValueFont); ppi = 0; ri = -1; }
-                        if (ppsResult != null && !MyPrinter.Table(0, g, rptPage, margin, ppsResult, ref ppi, ref ri, ref left)) return false;
+                        if (ppsResult != null && !MyPrinter.Table(0, g, rptPage, margin, ppsResult, ref ppi, ref ri, ref curY)) return false;
                         break;
 
                     // Audit history reuses ri as an index into archs, and each archive prints in
@@ -1036,7 +1032,7 @@ namespace Common.Data
                         }
                         if (archs == null) break;
                         for (; ri < archs.Count; ri++)
-                            if (!archs[ri].Print(g, margin, ref left)) return false;
+                            if (!archs[ri].Print(g, margin, ref curY)) return false;
                         break;
                 }
 
@@ -1636,16 +1632,16 @@ namespace Common.Data
                         analyse.argu.freq = ordinate_values.Count / f;
                         if (analyse.argu.freq <= 0) throw new Exception(U2000.txts.U2000.NoConfirmFreq);
 
-                        float o = 1;
+                        float scale = 1;
                         if (!String.IsNullOrEmpty(detector_unit))
                         {
                             string unit = detector_unit.Trim().ToLower();
                             // Absorbance in AU is scaled to mAU, so 0.0123 becomes 12.3.
-                            if (unit == "au") { o = 1000; detector_unit = "mAu"; }
+                            if (unit == "au") { scale = 1000; detector_unit = "mAu"; }
                         }
-                        if (o != 1)
+                        if (scale != 1)
                             for (int i = 0; i < ordinate_values.Count; i++)
-                                ordinate_values[i] *= o;
+                                ordinate_values[i] *= scale;
                         break;
                     case ".DAT":
                         if (!U2000.gbl.Load(rs_n2k, file)) return false;
@@ -1693,7 +1689,7 @@ namespace Common.Data
             }
             catch (Exception ex)
             {
-                if (ex.Message != "NoMessageBox")
+                if (ex.Message != Gbl.NoMsgBox)
                     U2000.gbl.MsgE(Txts.Common.Load + ": " + fName, ex.Message);
                 return false;
             }
@@ -1991,22 +1987,22 @@ namespace Common.Data
         {
             rWrite = true;
             string str = "\n\n" + Txts.OffMain.CurrentUser + Txts.OffMain.Locate + Current.Text;
-            if (login.rank == -1) { } // 网管
-            else if (login.rank == -2) // 管理员
+            if (login.rank == UserRank.admin) { } // 网管
+            else if (login.rank == UserRank.assist) // 管理员
             {
-                if (Current.rank == -1 || Current.rank == -2 && login.name != Current.name) throw new Exception(Txts.OnMain.NoRight + str);
+                if (Current.rank == UserRank.admin || Current.rank == UserRank.assist && login.name != Current.name) throw new Exception(Txts.OnMain.NoRight + str);
                 if (Current.rank > 0) rWrite = Current.Owner.name == login.name;
             }
-            else if (login.rank == 0) // 操作工
+            else if (login.rank == UserRank.guest) // 操作工
             {
-                if (Current.rank != 0) throw new Exception(Txts.OnMain.nrGuest);
+                if (Current.rank != UserRank.guest) throw new Exception(Txts.OnMain.nrGuest);
             }
             else if (login.rank > 0)// 操作员，
             {
-                if (Current.rank == -1 || Current.rank == -2) throw new Exception(Txts.OnMain.NoRight + str);
+                if (Current.rank == UserRank.admin || Current.rank == UserRank.assist) throw new Exception(Txts.OnMain.NoRight + str);
                 else if (Current.rank > 0)
                 {
-                    if (login.Owner.rank != -1 && login.Owner != Current.Owner) throw new Exception(Txts.OnMain.nrUserNom + str);
+                    if (login.Owner.rank != UserRank.admin && login.Owner != Current.Owner) throw new Exception(Txts.OnMain.nrUserNom + str);
                     rWrite = login.rank >= Current.rank;
                 }
             }
@@ -2031,21 +2027,21 @@ namespace Common.Data
             User SupMan = Gbl.users[0];
             switch (Current.rank)
             {
-                case -1:
+                case UserRank.admin:
                     bw.Write(Current.name + "|" + Current.key);
                     break;
-                case -2:
+                case UserRank.assist:
                     bw.Write(Current.name + "|" + Current.key);
                     bw.Write(SupMan.name + "|" + SupMan.key);
                     break;
-                case 0:
+                case UserRank.guest:
                     break;
                 default:
                     bw.Write(Current.name + "|" + Current.key);
                     User OwnerMan = Current.Owner;
                     bw.Write(OwnerMan.rank);
                     bw.Write(OwnerMan.name + "|" + OwnerMan.key);
-                    if (OwnerMan.rank == -2)
+                    if (OwnerMan.rank == UserRank.assist)
                         bw.Write(SupMan.name + "|" + SupMan.key);
                     break;
             }
@@ -2070,17 +2066,17 @@ namespace Common.Data
             string[] ss;
             switch (rank)
             {
-                case -1:
+                case UserRank.admin:
                     cur_str = br.ReadString();
                     ss = cur_str.Split('|');
                     if (SupMan.name == ss[0] && SupMan.key == ss[1])
                         Current = SupMan;
                     break;
-                case -2:
+                case UserRank.assist:
                     cur_str = br.ReadString();
                     own_str = br.ReadString();
                     ss = cur_str.Split('|');
-                    User admin = ret_user(ss[0], -2);
+                    User admin = ret_user(ss[0], UserRank.assist);
                     if (admin != null && admin.key == ss[1]) Current = admin;
                     else
                     {
@@ -2089,21 +2085,21 @@ namespace Common.Data
                             Current = SupMan;
                     }
                     break;
-                case 0:
+                case UserRank.guest:
                     Current = Gbl.guest;
                     break;
                 default:
                     cur_str = br.ReadString();
                     int own_rank = br.ReadInt32();
                     own_str = br.ReadString();
-                    if (own_rank == -2) sup_str = br.ReadString();
+                    if (own_rank == UserRank.assist) sup_str = br.ReadString();
                     ss = cur_str.Split('|');
                     User cur = ret_user(ss[0], rank);
                     if (cur != null && cur.key == ss[1]) Current = cur;
-                    else if (own_rank == -2)
+                    else if (own_rank == UserRank.assist)
                     {
                         ss = own_str.Split('|');
-                        admin = ret_user(ss[0], -2);
+                        admin = ret_user(ss[0], UserRank.assist);
                         if (admin != null && admin.key == ss[1]) { Current = admin; break; }
                         ss = sup_str.Split('|');
                         if (SupMan.name == ss[0] && SupMan.key == ss[1])
@@ -2121,7 +2117,7 @@ namespace Common.Data
             {
                 if (dlgFileKey == null) dlgFileKey = new FileKeyFm();
                 dlgFileKey.Text = fName;
-                if (dlgFileKey.ShowDialog(rank, cur_str, own_str, sup_str) != DialogResult.OK) throw new Exception("NoMessageBox");
+                if (dlgFileKey.ShowDialog(rank, cur_str, own_str, sup_str) != DialogResult.OK) throw new Exception(Gbl.NoMsgBox);
                 Current = login;
             }
             // Snapshot of the owner identity, compared later by refresh_U2000_currents.
@@ -2165,9 +2161,9 @@ namespace Common.Data
             if (login.rank >= 0) { U2000.gbl.MsgI(Txts.OffMain.Charger + Txts.OffMain.Sign, Txts.OffMain.AssistUp); return false; }
             if (!rWrite) { U2000.gbl.MsgI(Txts.OffMain.Charger + Txts.OffMain.Sign, Txts.OffMain.NoWriteRight); return false; }
 
-            UserLabelTime time = new UserLabelTime(login.UI);
-            time.sign = (Byte[])login.sign.Clone();
-            U2000_chargers.Add(time);
+            UserLabelTime label = new UserLabelTime(login.UI);
+            label.sign = (Byte[])login.sign.Clone();
+            U2000_chargers.Add(label);
             return true;
         }
 
