@@ -38,9 +38,9 @@ namespace Common.Data
         // <summary> 图标序号</summary>
         public int ImgIndex { get { switch( uRank )
         {
-            case -1: return 0;
-            case -2: return 1;
-            case 0: return 3;
+            case UserRank.admin: return 0;
+            case UserRank.assist: return 1;
+            case UserRank.guest: return 3;
             default: return 2;
         } } }
         // <summary> 从文件流中读取信息 </summary>

@@ -28,15 +28,15 @@ namespace Common.Data
             // Draws on a canvas 20000 pixels high starting at y 10, then copies the used part,
             // curY plus 10 pixels, into a bitmap of that height.
             Bitmap bmp = new Bitmap(rc.Width, 20000);
-            Graphics h = Graphics.FromImage(bmp);
-            float flo = mgn.Y = 10;
-            Print(h, mgn, ref flo);
+            Graphics g = Graphics.FromImage(bmp);
+            float curY = mgn.Y = 10;
+            Print(g, mgn, ref curY);
             mgn.Height = bmp.Height;
-            h.Dispose();
-            Bitmap bmp2 = new Bitmap(bmp.Width, (int)flo + 10);
-            h = Graphics.FromImage(bmp2);
-            h.DrawImage(bmp, 0, 0);	// 不损失分辨率
-            h.Dispose();
+            g.Dispose();
+            Bitmap bmp2 = new Bitmap(bmp.Width, (int)curY + 10);
+            g = Graphics.FromImage(bmp2);
+            g.DrawImage(bmp, 0, 0);	// 不损失分辨率
+            g.Dispose();
             bmp.Dispose();
             return bmp2;
         }

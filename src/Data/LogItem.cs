@@ -147,7 +147,7 @@ namespace Common.Data
         /// <summary>存储为指定的文件</summary>
         public void Write()
         {
-            string dir = Application.StartupPath + "\\Audit\\";
+            string dir = Application.StartupPath + Gbl.AuditDir;
             DateTime dt = DateTime.Now;
             string s = dt.Year.ToString() + dt.Month.ToString("-00") + "\\" + dt.Day.ToString("00");
             dir += s + "\\"; if (!Directory.Exists(dir)) Directory.CreateDirectory(dir);

@@ -774,9 +774,9 @@ namespace Common.Data
         {
             get
             {
-                StringAlignment[] signs = new StringAlignment[clms.Length];
-                for (int i = 0; i < clms.Length; i++) signs[i] = clms[i].align;
-                return signs;
+                StringAlignment[] aligns = new StringAlignment[clms.Length];
+                for (int i = 0; i < clms.Length; i++) aligns[i] = clms[i].align;
+                return aligns;
             }
         }
         public float[] Widths

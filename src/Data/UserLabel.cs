@@ -21,10 +21,10 @@ namespace Common.Data
         /// <summary>字符化</summary>
         public override string ToString()
         {
-            if (rank == -1) return "{"+Txts.OnMain.rkAdmin+"}";
-            if (rank == -2) return "[" + name + "]";
+            if (rank == UserRank.admin) return "{"+Txts.OnMain.rkAdmin+"}";
+            if (rank == UserRank.assist) return "[" + name + "]";
             if (rank <= 0) return "<"+Txts.OnMain.rkGuest+">";
-            return owRank == -1 ? "{" + Txts.OnMain.rkAdmin + "}" + name : "[" + owName + "]" + name;
+            return owRank == UserRank.admin ? "{" + Txts.OnMain.rkAdmin + "}" + name : "[" + owName + "]" + name;
         }
 
         /// <summary>返回相应的用户</summary>
@@ -32,14 +32,14 @@ namespace Common.Data
         {
             get
             {
-                if (rank == -1) return Gbl.users[0];
-                if (rank == 0) return Gbl.guest;
+                if (rank == UserRank.admin) return Gbl.users[0];
+                if (rank == UserRank.guest) return Gbl.guest;
                 for (int i = 1; i < Gbl.users.Count; i++)
                     if (Gbl.users[i].name == name && Gbl.users[i].rank == rank)
                         return Gbl.users[i];
 
-                if (owRank == -1) return Gbl.users[0];
-                if (owRank == 0) return Gbl.guest;
+                if (owRank == UserRank.admin) return Gbl.users[0];
+                if (owRank == UserRank.guest) return Gbl.guest;
                 for (int i = 1; i < Gbl.users.Count; i++)
                     if (Gbl.users[i].name == owName && Gbl.users[i].rank == owRank)
                         return Gbl.users[i];

@@ -165,7 +165,6 @@ namespace Common.Data
             if (absorbs == null) return;
             for (int i = 0; i < absorbs.Length; i++)
             {
-                var n = absorbs[i];
                 PointF pf = curve.dots[absorbs[i]];
                 if (current)
                 {
@@ -344,7 +343,7 @@ namespace Common.Data
 
             bool append = (play.Count != 0 && !changed && begN == lstBegN && endN > lstEndN);
             if (!append) play.Clear();
-            BegToEng(append ? lstEndN + 1 : begN, endN);
+            BegToEnd(append ? lstEndN + 1 : begN, endN);
             int i;
             for (i = 0; i < alBE.Count; i++)
                 play.Add(alBE[i]);
@@ -362,7 +361,7 @@ namespace Common.Data
         private int lstBegN, lstEndN;            // 上次可见数据点范围
         private Rectangle lstFrmRC;              // 上次显示窗口大小
         private Common.Display.DisLg lstDisLg;   // 上次显示逻辑范围
-        private void BegToEng(int begN, int endN)
+        private void BegToEnd(int begN, int endN)
         {
             alBE.Clear();
             // The span is empty when the view falls between two dots. For example, dots at 400 and
