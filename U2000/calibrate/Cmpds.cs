@@ -14,8 +14,8 @@ using U2000.analysis;
 namespace U2000.calibrate
 {
     public enum RespStyle { rsArea, rsHeight, rsSqrtArea, rsLnArea, rsLgArea }
-    public enum AmtStyle { asOrigin, asLnOrigin, asLgOrigin, linear = asOrigin }
-    public enum CurveFit { cfFree, cfPtToPt, cfLinear, cfQuadratic, cfCubic, linear = cfLinear }
+    public enum AmtStyle { asOrigin, asLnOrigin, asLgOrigin }
+    public enum CurveFit { cfFree, cfPtToPt, cfLinear, cfQuadratic, cfCubic }
     public enum OriStyle { osIgnore, osWith, osPass }
 
     public class Cmpds

@@ -86,7 +86,7 @@ namespace Common.Display {
 				fmtX	= "";
 				txtX	= "Amount";
 				// The amount unit is shown only for a linear amount style.
-				unitX	= calib.D.AmtStyle==AmtStyle.linear ? "[" + calib.D.AmtUnit + "]" : "";
+				unitX	= calib.D.AmtStyle==AmtStyle.asOrigin ? "[" + calib.D.AmtUnit + "]" : "";
 				fmtY	= "0";
 			}
 
@@ -165,7 +165,7 @@ namespace Common.Display {
 
 			// A linear fit with one factor skips sampling and marks the whole span from 0 to xTo
 			// as one red range.
-			if (func.curveFit==CurveFit.linear && func.cusFactors.Length==1) {
+			if (func.curveFit==CurveFit.cfLinear && func.cusFactors.Length==1) {
 				Range	range;
 				range.xFrom = 0f;
 				range.xTo = disLg.xTo;
