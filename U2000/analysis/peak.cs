@@ -64,7 +64,7 @@ namespace U2000.analysis
         public void Widths(int style, float percent)
         {
             float p = percent / 100;
-            if (style == 1)
+            if (style == WidthStyle.Tangent)
             {
                 Tangent(-1, p, out wthL, out wthLb, out wthL1t, out wthL1b, out wthL1tt, out wthL1bb);
                 Tangent(1, p, out wthR, out wthRb, out wthR1t, out wthR1b, out wthR1tt, out wthR1bb);
@@ -127,7 +127,7 @@ namespace U2000.analysis
             HalfWidth = Cross(1, 0.5f) - Cross(-1, 0.5f);
             float a = pkv.X - Cross(-1, 0.05f), b = Cross(1, 0.05f) - pkv.X;
             TailF = a > 0 ? (a + b) / (2 * a) : float.NaN;
-            Widths(0, 50);
+            Widths(WidthStyle.General, 50);
         }
 
         /// <summary>Baseline value at time t (minutes): the line through bk1v and bk2v.</summary>
